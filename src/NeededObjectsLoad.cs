@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Moves a loaded scene's root objects, then unloads that scene.
+/// </summary>
+public class NeededObjectsLoad : MonoBehaviour
+{
+    public int LevelToLoad;
+    private UnityEngine.SceneManagement.Scene NecessaryScene;
+    private GameObject[] SceneObjects;
+
+    void Awake()
+    {
+        Debug.Log(SceneManager.sceneCount);
+
+        // LevelToLoad indexes the currently loaded scenes, not the build list, so it must be below
+        // sceneCount.
+        NecessaryScene = SceneManager.GetSceneAt(LevelToLoad);
+
+        SceneObjects = NecessaryScene.GetRootGameObjects();
+
+        foreach (GameObject g in SceneObjects)
+        {
+            SceneManager.MoveGameObjectToScene(g, NecessaryScene);
+        }
+
+        SceneManager.UnloadScene(NecessaryScene);
+    }
+}
