@@ -10,6 +10,9 @@ public static class Host
 {
     public const string Usage = "commands: send OBJECT METHOD [ARG] | enter OBJECT | exit OBJECT | crash OBJECT | drive SPEED | move X Y Z | key KEY | wait SECONDS | show | quit";
 
+    // Contacts, as the engine's physics sends them, need no receiver.
+    const SendMessageOptions Quiet = SendMessageOptions.DontRequireReceiver;
+
     public static void Start()
     {
         Scenes.Register();
@@ -76,11 +79,11 @@ public static class Host
         if (player == null) { Console.WriteLine("No player car is active"); return true; }
         switch (command)
         {
-            case "enter": target.SendMessage("OnTriggerEnter", player.GetComponent<Collider>()); break;
-            case "exit": target.SendMessage("OnTriggerExit", player.GetComponent<Collider>()); break;
+            case "enter": target.SendMessage("OnTriggerEnter", player.GetComponent<Collider>(), Quiet); break;
+            case "exit": target.SendMessage("OnTriggerExit", player.GetComponent<Collider>(), Quiet); break;
             case "crash":
-                target.SendMessage("OnCollisionEnter", new Collision(player.GetComponent<Collider>()));
-                player.SendMessage("OnCollisionEnter", new Collision(target.GetComponent<Collider>()));
+                target.SendMessage("OnCollisionEnter", new Collision(player.GetComponent<Collider>()), Quiet);
+                player.SendMessage("OnCollisionEnter", new Collision(target.GetComponent<Collider>()), Quiet);
                 break;
             default: Console.WriteLine(Usage); break;
         }
@@ -113,7 +116,12 @@ public static class Program
         Host.Start();
         Console.WriteLine(Host.Usage);
         string line;
-        while ((line = Console.ReadLine()) != null && Host.Execute(line)) { }
+        while ((line = Console.ReadLine()) != null)
+        {
+            // As the engine's console does, a script's exception is printed and the game goes on.
+            try { if (!Host.Execute(line)) break; }
+            catch (Exception e) { Console.WriteLine("ERROR: " + e.GetType().Name + ": " + e.Message); }
+        }
         Engine.SavePrefs(prefs);
     }
 }

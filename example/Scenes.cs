@@ -102,6 +102,7 @@ public static class Scenes
     // Where each of GameManager's placeholders hangs: "parent: children", parents made first.
     const string GameUI = @"
 UI: beginStateCanvas garageStateCanvas settingsStateCanvas storeStateCanvas GamePlayStateCanvas pauseStateCanvas testDrivePanel
+testDrivePanel: TestDriveTimeLeftFillBar TestDriveTimeLeftText
 beginStateCanvas: distanceTravelledText starsEarnedText cashEarnedText
 garageStateCanvas: normalGarageStateCanvas selectedVehiclePanel newVehiclePanel carNameText GSPriceText accelerationStatsBar handlingStatsBar topSpeedStatsBar brakesStatsBar mileageStatsBar toughnessStatsBar
 storeStateCanvas: UnlockVehicles Premium InfiniteFuel Coins_5000 Coins_10000 Coins_15000
@@ -178,6 +179,7 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
             Car("Truck", 12000, .4f, .3f, .5f, .6f, .3f, .9f, false),
         };
         gm.VehicleSpecsInstance = gm.vehicleArray[0].GetComponent<VehicleSpecs>();
+        BuildMissions(gm);
         Placeholders(gm, ui);
         var settings = gm.settingsStateCanvas.transform;
         gm.languageChanger.languages = new[] { "English", "Deutsch", "Espanol" };
@@ -216,8 +218,6 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
         traffic.DistanceToShow = 200;
         traffic.TimeForCheckingTD = 1;
         traffic.TrafficVehicles = new[] { Pool(traffic.transform, "TaxiPool", "Taxi"), Pool(traffic.transform, "BusPool", "Bus") };
-
-        BuildMissions(gm);
     }
 
     static GameObject Car(string name, int price, float speed, float accel, float handling, float brakes, float mileage, float toughness, bool paintOverride)
@@ -464,7 +464,7 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
     static void BuildWorld()
     {
         Pickup("CashPickup", ObjectHitController.ObjectHitType.Cash, new Vector3(20, 0, 0)).CashPrize = 250;
-        Pickup("Bomb", ObjectHitController.ObjectHitType.Bomb, new Vector3(-20, 0, 0)).ExplosionDamage = 3;
+        Pickup("Bomb", ObjectHitController.ObjectHitType.Bomb, new Vector3(-20, 0, 0)).ExplosionDamage = 5;
         Pickup("EnemyDrone", ObjectHitController.ObjectHitType.Enemy, new Vector3(0, 0, 20)).EnemyHitIndex = 1;
         Pickup("TrafficCone", ObjectHitController.ObjectHitType.Traffic, new Vector3(0, 0, -20)).TrafficHitPenalty = 50;
         Pickup("Barrel", ObjectHitController.ObjectHitType.DestroyObject, new Vector3(-30, 0, 30));

@@ -6,6 +6,8 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -100,9 +102,10 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => Send(methodName, null, false);
         public void SendMessage(string methodName, object value) => Send(methodName, value, true);
+        public void SendMessage(string methodName, object value, SendMessageOptions options) => Send(methodName, value, true, options);
 
         // Calls the method, of any visibility, on each MonoBehaviour of this (active) object.
-        void Send(string method, object value, bool hasValue)
+        void Send(string method, object value, bool hasValue, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             if (!activeInHierarchy) return;
             bool received = false;
@@ -117,7 +120,7 @@ namespace UnityEngine
                 object[] args = ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) };
                 Engine.Call(m, c, args);
             }
-            if (!received) Debug.LogError("SendMessage " + method + " has no receiver! (" + name + ")");
+            if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver! (" + name + ")");
         }
 
         static object Convert(object v, Type t)
