@@ -373,6 +373,8 @@ public class GameManager : MonoBehaviour {
 
     public void FullRepairSuccess()
     {
+        VehicleSpecsInstance.RepairCar();
+        ChangeGameState(GameState.FreeRoamState);
     }
 
     public void BonusTimeSuccess()
@@ -1284,8 +1286,8 @@ public class GameManager : MonoBehaviour {
         switch (currentButton)
         {
             case GarageStateButtons.Play:
-                ChangeGameState(GameState.FreeRoamState);
                 carChanger(PlayerPrefsManager.GetSelectedVehicle());
+                ChangeGameState(GameState.FreeRoamState);
                 break;
             case GarageStateButtons.TestDrive:
                 testDrivePanel.SetActive(true);

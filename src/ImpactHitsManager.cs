@@ -51,11 +51,13 @@ public class ImpactHitsManager : Singleton<ImpactHitsManager> {
                         PlayerPrefsManager.ChangeCash(_int);
                         break;
                     case ObjectHitController.ObjectHitType.Bomb:
-                        // Bomb damage only grows here, with no cap; only RepairCar resets it.
+                        // Bomb damage only grows here; at the car's threshold the damage state repairs it.
                         damageCount = damageCount + _int;
+                        if (damageCount >= GameManager.instance.VehicleSpecsInstance.damageThreshold)
+                            GameManager.instance.ChangeGameState(GameManager.GameState.DamageState);
                         break;
                     case ObjectHitController.ObjectHitType.Traffic:
-                        PlayerPrefsManager.ChangeCash(_int);
+                        PlayerPrefsManager.ChangeCash(-_int);
                         break;
                     case ObjectHitController.ObjectHitType.Treasure:
                         PlayerPrefsManager.ChangeCash(_int);

@@ -296,8 +296,9 @@ public class Mission : MonoBehaviour {
 
     public void RestartMission()
     {
-        // Deactivating this object stops its pending Invoke and InvokeRepeating calls, since Unity
-        // halts them on inactive objects. The mission is then torn down and rebuilt from scratch.
+        // Deactivating this object does not stop its pending Invoke and InvokeRepeating calls, so
+        // they are cancelled here. The mission is then torn down and rebuilt from scratch.
+        CancelInvoke();
         gameObject.SetActive(false);
         GameManager.instance.ChangeGameState(GameManager.GameState.FreeRoamState);
         ActivateEnvironment(false, DeactivateFreeRoam);

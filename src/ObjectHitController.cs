@@ -102,8 +102,9 @@ public class ObjectHitController : MonoBehaviour
                     break;
 
                 case ObjectHitType.Treasure:
-                    // Treasure does not go through ImpactHitsManager; it explodes the ancestor and
+                    // Treasure pays its prize through ImpactHitsManager, explodes the ancestor and
                     // updates the treasure count directly.
+                    ImpactHitsManager.Instance.ObjectHitManager(CurrentHitType, CashPrize);
                     ExploderSingleton.ExploderInstance.ExplodeObject(AncestorObject);
 
                     TreasureManager.Instance.GotHit(AncestorObject, false);

@@ -133,6 +133,7 @@ public class SettingsManager : Singleton<SettingsManager>
             toSet = 3;
             RenderSettings.fog = true;
         }
+        PlayerPrefsManager.SetGraphics(toSet);
 
         // Shaders and terrain read the current quality level, so they must run after it has been
         // changed.

@@ -86,8 +86,8 @@ Transform[] SpecialTresurePositions;
     /// </summary>
     public void GotHit(GameObject _GO, bool despawn)
     {
-        // The index is read before Remove, because once the object is removed IndexOf gives -1.
-        PlayerPrefsManager.SetTreasureBeenHit(CurrentTreasure.IndexOf(_GO));
+        // The flag is keyed by the spawn point the treasure hangs under, as SpawnObjects reads it.
+        PlayerPrefsManager.SetTreasureBeenHit(System.Array.IndexOf(SpawnPoints, _GO.transform.parent));
         CurrentTreasure.Remove(_GO);
         SoundManager.instance.PlaySingle(SoundManager.instance.TreasureSound);
 
@@ -98,9 +98,10 @@ Transform[] SpecialTresurePositions;
     }
     public void GotSPHit(GameObject _GO, bool despawn)
     {
-        // The same order applies as for regular treasure: index first, then removal.
-        PlayerPrefsManager.SetSpecialTreasureBeenHit(CurrentSPTreasure.IndexOf(_GO));
-        Debug.Log(CurrentSPTreasure.IndexOf(_GO) + "Is the Index" );
+        // Keyed by spawn point as for regular treasure, read before a despawn reparents it.
+        int index = System.Array.IndexOf(SpecialTresurePositions, _GO.transform.parent);
+        PlayerPrefsManager.SetSpecialTreasureBeenHit(index);
+        Debug.Log(index + "Is the Index" );
         CurrentSPTreasure.Remove(_GO);
         SoundManager.instance.PlaySingle(SoundManager.instance.SPTreasureSound);
         if (despawn)

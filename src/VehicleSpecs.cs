@@ -97,6 +97,7 @@ public class VehicleSpecs : MonoBehaviour {
 	void OnCollisionEnter(Collision Collision)
     {
         DriftManager.Instance.DriftFailed(); 
+        ImpactHitsManager.Instance.DamageManager(Collision.gameObject);
     }
     void fuelCalculations()
     {
