@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,10 @@ public abstract class GameTest
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         RCC_Settings.instance = new RCC_Settings();
+        // The decor subscribes to these static events and never leaves them: the game loads the
+        // world once, but each test loads it again, so the old world's subscribers are dropped.
+        foreach (FieldInfo e in typeof(EventsAndDelegates).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+            e.SetValue(null, null);
         Console.SetOut(Output);
         Host.Start();
     }
