@@ -287,6 +287,9 @@ public class Mission : MonoBehaviour {
 
     public void EndMission()
     {
+        // As in RestartMission, the pending samplers and conclusion are cancelled, or an aborted
+        // mission would still fail or succeed later in free roam.
+        CancelInvoke();
         GameManager.instance.ChangeGameState(GameManager.GameState.FreeRoamState);
         ActivateEnvironment(false, DeactivateFreeRoam);
         SetFinalDestination(false);

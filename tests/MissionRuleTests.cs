@@ -279,4 +279,14 @@ public class MissionRuleTests : GameTest
         Assert.Null(GameObject.Find("Destination(Clone)"));
         Assert.Equal(0, PlayerPrefsManager.GetStarsForLevel(1) + PlayerPrefsManager.GetCash());
     }
+
+    [Fact]
+    public void Abort_StopsTheMissionsClockAndPendingEnd()
+    {
+        FreeRoam();
+        Play(2);
+        Do("send GameManager GamePlayStateMethod 0", "send GameManager PauseStateMethod 2", "wait 110");
+        Assert.Equal(State.FreeRoamState, Game.CurrentState);
+        Assert.Equal(Pos("M2End"), Car());
+    }
 }
