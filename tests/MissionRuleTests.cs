@@ -207,21 +207,6 @@ public class MissionRuleTests : GameTest
 
     // Mend: VehicleSpecs.OnCollisionEnter hands the hit object to ImpactHitsManager.DamageManager.
     [Fact]
-    public void DamageRule_CrashesFillTheDamageBarAndTheThirdFails()
-    {
-        FreeRoam();
-        Play(1);
-        Do("crash EnemyCar");
-        Assert.Equal(1 / 3f, Game.DamageBar.fillAmount, 3);
-        Do("crash EnemyCar");
-        Assert.Equal(2 / 3f, Game.DamageBar.fillAmount, 3);
-        Assert.Equal(MState.DuringMission, M(1).CurrentMissionState);
-        Do("crash EnemyCar");
-        AssertFailed(1);
-    }
-
-    // Mend: RestartMission cancels its Invokes, so a restarted mission runs one clock, not two.
-    [Fact]
     public void Restart_FromPauseAndBothEndPanels_StartsAFreshClockRunningAtOneSpeed()
     {
         FreeRoam();

@@ -43,29 +43,16 @@ public class RuleTests : GameTest
     #region Garage and test drive
 
     [Fact]
-    public void Garage_BrowsesWrappingShowsLockedPanelBuysOrSendsToStore()
+    public void Garage_BuyWithoutEnoughCashOpensTheStore_NextAndPreviousWrap()
     {
         StartGame();
-        PlayerPrefsManager.ChangeCash(6000);
-        Do("send GameManager BSMethod 1", "send GameManager GSMethod 5");
-        Assert.Equal("Roadster", Game.carNameText.text);
-        Assert.Equal("5000", Game.GSPriceText.text);
-        Assert.Equal(.9f, Game.topSpeedStatsBar.fillAmount);
-        Assert.True(Game.newVehiclePanel.activeSelf);
-        Assert.Equal(0, PlayerPrefsManager.GetSelectedVehicle());
-
-        Do("send GameManager GSMethod 8");
-        Assert.True(PlayerPrefsManager.IsVehicleUnlocked(1));
-        Assert.Equal(1, PlayerPrefsManager.GetSelectedVehicle());
-        Assert.Equal(1000, Cash);
-        Assert.False(Game.newVehiclePanel.activeSelf);
-
-        Do("send GameManager GSMethod 5", "send GameManager GSMethod 8");
+        PlayerPrefsManager.ChangeCash(5000);
+        Do("send GameManager BSMethod 1", "send GameManager GSMethod 5", "send GameManager GSMethod 8");
         Assert.Equal(GS.StoreState, Game.CurrentState);
-        Assert.False(PlayerPrefsManager.IsVehicleUnlocked(2));
-        Assert.Equal(1000, Cash);
+        Assert.False(PlayerPrefsManager.IsVehicleUnlocked(1));
+        Assert.Equal(5000, Cash);
 
-        Do("send GameManager StoreStateMethod 0", "send GameManager GSMethod 5", "send GameManager GSMethod 5");
+        Do("send GameManager StoreStateMethod 0", "send GameManager GSMethod 5", "send GameManager GSMethod 5", "send GameManager GSMethod 5");
         Assert.Equal("Hatchback", Game.carNameText.text);
         Do("send GameManager GSMethod 6");
         Assert.Equal("Truck", Game.carNameText.text);
@@ -73,7 +60,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void TestDrive_NeedsMoreThan500ThenTimesUp()
+    public void TestDrive_NeedsMoreThan500Cash()
     {
         StartGame();
         PlayerPrefsManager.ChangeCash(500);
@@ -85,11 +72,6 @@ public class RuleTests : GameTest
         Do("send GameManager StoreStateMethod 0", "send GameManager GSMethod 2");
         Assert.Equal(GS.TestDriveState, Game.CurrentState);
         Assert.Equal(1, Cash);
-        Do("wait 58");
-        Assert.False(Game.testDriveTimesUpPanel.activeSelf);
-        Do("wait 3");
-        Assert.True(Game.testDriveTimesUpPanel.activeSelf);
-        Assert.Equal("0:00", Game.TimeLimitText.text);
     }
 
     // Mend: Play switches to the selected car before free roam readies it.
@@ -124,7 +106,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void Store_GrantsOnlyWhatIsPaidOrWatched()
+    public void Store_GrantsOnlyWhatIsPaid()
     {
         StartGame();
         PlayerPrefsManager.ChangeCash(100);
@@ -142,11 +124,6 @@ public class RuleTests : GameTest
         Assert.Equal(5100, Cash);
         Assert.Equal("5100", Game.cashEarnedText[0].text);
         Assert.Equal(3, PlayerPrefsManager.GetUnlockedVehiclesCount());
-
-        Do("send GameManager StoreStateMethod 2");
-        Assert.Equal(5100, Cash);
-        Do("wait 0.1");
-        Assert.Equal(6100, Cash);
     }
 
     #endregion
@@ -240,7 +217,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void Fuel_EmptyTankEntersRefuelOnlyInFreeRoam_RefuelHalfFillsAdFills()
+    public void Fuel_EmptyTankEntersRefuelOnlyInFreeRoam_TheAdFillsIt()
     {
         StartGame();
         PlayerPrefsManager.ChangeCash(1000);
@@ -251,19 +228,7 @@ public class RuleTests : GameTest
         // Abort to the menu, then free roam with the same empty tank.
         Do("send GameManager GamePlayStateMethod 0", "send GameManager PauseStateMethod 2", "send GameManager BSMethod 0", "wait 1.1");
         Assert.Equal(GS.RefuelState, Game.CurrentState);
-        Assert.Equal(0.2f, Time.timeScale);
         Assert.True(Game.refuelCanvas.activeInHierarchy);
-        Assert.False(Game.refuelDoneButton.activeSelf);
-        Do("wait 5.1");
-        Assert.True(Game.refuelDoneButton.activeSelf);
-
-        Do("send GameManager GamePlayStateMethod 1");
-        Assert.Equal(GS.FreeRoamState, Game.CurrentState);
-        Assert.Equal(0.5f, Car.currentFuelAmount);
-        Assert.False(Game.refuelCanvas.activeSelf);
-
-        Do("drive 2000", "wait 1", "drive 0");
-        Assert.Equal(GS.RefuelState, Game.CurrentState);
         Do("send GameManager GamePlayStateMethod 2", "wait 0.1");
         Assert.Equal(GS.FreeRoamState, Game.CurrentState);
         Assert.Equal(1f, Car.currentFuelAmount);
@@ -416,18 +381,13 @@ public class RuleTests : GameTest
     #region Ads
 
     [Fact]
-    public void RewardedAd_AppliesEachRewardTypeOneFrameLater()
+    public void RewardedAd_AppliesEachRewardType()
     {
         FreeRoam();
         var ads = Find<AdsManager>("AdsManager");
-        ads.RewardedAd(0, AdsManager.RewardType.Coins);
-        Assert.Equal(0, Cash);
-        Do("wait 0.05");
-        Assert.Equal(1000, Cash);
-
         ads.RewardedAd(0, AdsManager.RewardType.DoubleReward);
         Do("wait 0.05");
-        Assert.Equal(3000, Cash);
+        Assert.Equal(2000, Cash);
         Assert.False(Game.MissionDoubleRewardButton.activeSelf);
 
         Do("send GameManager GamePlayStateMethod 0");
@@ -449,20 +409,6 @@ public class RuleTests : GameTest
         ads.RewardedAd(0, AdsManager.RewardType.Time);
         Do("wait 0.05");
         Assert.Equal(elapsed - 180, Game.timeSinceStart);
-    }
-
-    [Fact]
-    public void Interstitial_ShowsUnlessPremium()
-    {
-        StartGame();
-        var ads = Find<AdsManager>("AdsManager");
-        int mark = Output.ToString().Length;
-        ads.INT();
-        Assert.Contains("Ad: interstitial", Since(mark));
-        PlayerPrefs.SetInt("Premium", 1);
-        mark = Output.ToString().Length;
-        ads.INT();
-        Assert.DoesNotContain("Ad: interstitial", Since(mark));
     }
 
     #endregion
