@@ -224,7 +224,6 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
     {
         var car = Go(name, null, false);
         car.tag = "Player";
-        car.transform.position = Vector3.zero;
         var specs = car.AddComponent<VehicleSpecs>();
         specs.carName = name;
         specs.carPrice = price;

@@ -22,7 +22,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount => Engine.frameCount;
     }
 
     // Unity's key codes for the keys a host may hold.
@@ -118,7 +117,6 @@ namespace UnityEngine
         public static int GetQualityLevel() => level;
         public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, 5); }
         public static void DecreaseLevel() { if (level > 0) level--; }
-        public static void IncreaseLevel() { if (level < 5) level++; }
     }
 
     public static class RenderSettings
