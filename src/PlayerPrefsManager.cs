@@ -83,13 +83,7 @@ public static class PlayerPrefsManager
 
     public static int GetCompletedMissionCount()
     {
-        int count = 0;
-        for (int i = 0; i < GetTotalMissions(); i++)
-        {
-            if (IsMissionCompleted(i))
-                count++;
-        }
-        return count;
+        return CountFlags(MissionCompletedKey, GetTotalMissions());
     }
 
     public static void AwardStarsForLevel(int index, int stars)
@@ -143,13 +137,7 @@ public static class PlayerPrefsManager
 
     public static int GetUnlockedVehiclesCount()
     {
-        int count = 0;
-        for (int i = 0; i < GetTotalVehicles(); i++)
-        {
-            if (IsVehicleUnlocked(i))
-                count++;
-        }
-        return count;
+        return CountFlags(VehicleUnlockedKey, GetTotalVehicles());
     }
 
     // Treasure
@@ -175,13 +163,7 @@ public static class PlayerPrefsManager
 
     public static int GetHitTreasureCount()
     {
-        int count = 0;
-        for (int i = 0; i < GetTotalTreasure(); i++)
-        {
-            if (GetTreasureBeenHit(i))
-                count++;
-        }
-        return count;
+        return CountFlags(TreasureHitKey, GetTotalTreasure());
     }
 
     // Special treasure
@@ -207,13 +189,7 @@ public static class PlayerPrefsManager
 
     public static int GetHitSPTreasureCount()
     {
-        int count = 0;
-        for (int i = 0; i < GetTotalSPTreasure(); i++)
-        {
-            if (GetSpecialTreasureBeenHit(i))
-                count++;
-        }
-        return count;
+        return CountFlags(SPTreasureHitKey, GetTotalSPTreasure());
     }
 
     // Settings; sound and music read as on until saved off.
@@ -282,5 +258,17 @@ public static class PlayerPrefsManager
     public static void SetDamageRemovedStatus(bool removed)
     {
         PlayerPrefs.SetInt(DamageRemovedKey, removed ? 1 : 0);
+    }
+
+    // How many of the flags key + 0 .. key + (total - 1) are set.
+    static int CountFlags(string key, int total)
+    {
+        int count = 0;
+        for (int i = 0; i < total; i++)
+        {
+            if (PlayerPrefs.GetInt(key + i) == 1)
+                count++;
+        }
+        return count;
     }
 }
