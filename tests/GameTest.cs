@@ -17,14 +17,20 @@ public abstract class GameTest
 
     protected GameTest()
     {
-        Engine.Reset();
         PlayerPrefs.DeleteAll();
+        Console.SetOut(Output);
+        Launch();
+    }
+
+    // The program started anew over the prefs as they are, as the next launch would be.
+    protected static void Launch()
+    {
+        Engine.Reset();
         RCC_Settings.instance = new RCC_Settings();
         // The decor subscribes to these static events and never leaves them: the game loads the
         // world once, but each test loads it again, so the old world's subscribers are dropped.
         foreach (FieldInfo e in typeof(EventsAndDelegates).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
             e.SetValue(null, null);
-        Console.SetOut(Output);
         Host.Start();
     }
 

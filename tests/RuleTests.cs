@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Lean;
 using RAIN.Core;
 using RAIN.Minds;
@@ -29,16 +28,6 @@ public class RuleTests : GameTest
 
     // What the console printed since the mark.
     string Since(int mark) => Output.ToString().Substring(mark);
-
-    // The game started again over the same prefs, as the next launch would.
-    static void Relaunch()
-    {
-        Engine.Reset();
-        foreach (FieldInfo e in typeof(EventsAndDelegates).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-            e.SetValue(null, null);
-        Host.Start();
-        StartGame();
-    }
 
     #region Garage and test drive
 
@@ -306,7 +295,8 @@ public class RuleTests : GameTest
         Assert.Equal(2, PlayerPrefsManager.GetHitTreasureCount());
         Assert.Equal(1, PlayerPrefsManager.GetHitSPTreasureCount());
 
-        Relaunch();
+        Launch();
+        StartGame();
         Assert.Equal(0, Point("TreasurePoints0").childCount);
         Assert.Equal(1, Point("TreasurePoints1").childCount);
         Assert.Equal(0, Point("TreasurePoints2").childCount);
