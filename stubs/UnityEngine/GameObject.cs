@@ -39,7 +39,6 @@ namespace UnityEngine
         public bool CompareTag(string t) => tag == t;
         public bool activeSelf => activeFlag;
         public bool activeInHierarchy => activeFlag && (tr.parentTr == null || tr.parentTr.gameObject.activeInHierarchy);
-        public Scene scene => new Scene(tr.root.gameObject.rootScene);
 
         internal bool IsPrefab => tr.root.gameObject.rootScene == Engine.prefabScene;
         // Gets callbacks: active in hierarchy, in a scene (not a prefab), not destroyed.
