@@ -17,6 +17,8 @@ public static class Host
     {
         Scenes.Register();
         SceneManager.LoadScene(0);
+        // The first frame runs the scripts' Start before the player can tap.
+        Engine.Frame(1 / 60f);
     }
 
     // The player car: the active object tagged "Player".

@@ -91,7 +91,8 @@ public static class Scenes
         loading.progBar.gameObject.SetActive(false);
         loading.loadingText = Label("LoadingText", loading.transform);
         loading.loadingText.gameObject.SetActive(false);
-        loading.loadingImage = Bar("LoadingFill", loading.transform);
+        loading.loadingImage = loading.progBar.gameObject.AddComponent<Image>();
+        loading.loadingImage.type = Image.Type.Filled;
         loading.textIndicator = Label("TextIndicator", loading.transform);
         loading.LoadingDoneGameObject = Go("LoadingDone", loading.transform, false);
         Label("LoadingDoneText", loading.LoadingDoneGameObject.transform, "Tap to drive");
@@ -106,7 +107,7 @@ testDrivePanel: TestDriveTimeLeftFillBar TestDriveTimeLeftText
 beginStateCanvas: distanceTravelledText starsEarnedText cashEarnedText
 garageStateCanvas: normalGarageStateCanvas selectedVehiclePanel newVehiclePanel carNameText GSPriceText accelerationStatsBar handlingStatsBar topSpeedStatsBar brakesStatsBar mileageStatsBar toughnessStatsBar
 storeStateCanvas: UnlockVehicles Premium InfiniteFuel Coins_5000 Coins_10000 Coins_15000
-GamePlayStateCanvas: HUDCanvas MissionStatementCanvas missionFailureCanvas missionCompleteCanvas missionInitializeCanvas MissionStartSequenceCanvas MissionEndSuccessSequenceCanvas MissionEndFailureSequenceCanvas CutsceneCanvas refuelCanvas damagedCarDuringTestDriveCanvas testDriveTimesUpPanel
+GamePlayStateCanvas: HUDCanvas MissionStatementCanvas missionFailureCanvas missionCompleteCanvas missionInitializeCanvas MissionStartSequenceCanvas MissionEndSuccessSequenceCanvas MissionEndFailureSequenceCanvas CutsceneCanvas refuelCanvas damageDoneButton damagedCarDuringTestDriveCanvas testDriveTimesUpPanel
 HUDCanvas: miniMapInstanceCanvas fuelAmountNeedle DamageBarBase TimeLimitTextBase DistanceBarBase ObjectsDestoyedTextBase SpeedBarBase
 DamageBarBase: DamageBar
 TimeLimitTextBase: TimeLimitText
@@ -122,7 +123,7 @@ CutsceneCanvas: missionCSName missionCSObjective
 pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeaderText PauseFooterText TreasurePauseStatsText SpecialPauseStatsText VehiclesUnlockedPauseStatsText MissionsCompletedPauseStatsText";
 
     // Panels that the game opens itself and that start closed.
-    const string StartClosed = "MissionStartSequenceCanvas MissionEndSuccessSequenceCanvas MissionEndFailureSequenceCanvas _3StarsCanvas _2StarsCanvas _1StarsCanvas CutsceneCanvas damagedCarDuringTestDriveCanvas DamageBarBase TimeLimitTextBase DistanceBarBase ObjectsDestoyedTextBase SpeedBarBase";
+    const string StartClosed = "damageDoneButton MissionStartSequenceCanvas MissionEndSuccessSequenceCanvas MissionEndFailureSequenceCanvas _3StarsCanvas _2StarsCanvas _1StarsCanvas CutsceneCanvas damagedCarDuringTestDriveCanvas DamageBarBase TimeLimitTextBase DistanceBarBase ObjectsDestoyedTextBase SpeedBarBase";
 
     static void Placeholders(GameManager gm, Transform ui)
     {
@@ -196,10 +197,8 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
         tips.AllTheTexts = new[]
         {
             new RandomTextChooser.RanText { CurrentText = Label("RefuelTip", gm.refuelCanvas.transform), TextOptions = new[] { "Slow down to save fuel", "Fuel burns faster at speed" } },
-            new RandomTextChooser.RanText { CurrentText = Label("DamageTip", gm.GamePlayStateCanvas.transform), TextOptions = new[] { "Repair boxes fix your car", "Mind the bombs" } },
+            new RandomTextChooser.RanText { CurrentText = Label("DamageTip", gm.damageDoneButton.transform), TextOptions = new[] { "Repair boxes fix your car", "Mind the bombs" } },
         };
-        var countdown = Add<ImageFill>("ImageFill", gm.MissionStartSequenceCanvas.transform);
-        countdown.array = new[] { Bar("Countdown1", countdown.transform), Bar("Countdown2", countdown.transform), Bar("Countdown3", countdown.transform) };
 
         BuildCameras();
         BuildSettings(settings);
@@ -408,7 +407,7 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
         m.isFailureDamage = true; m.failureDamage = 3;
         m.IsDestinationStatic = true; m.DestinationGameObject = destination; m.successDestinationStayTime = 3;
 
-        m = AddMission(gm, "Escape", Mission.SuccessType.DistanceToObject, 1500, "Get 50 m away from the patrol car", "Within a minute", Mission.StarsBasedOn.DamageControl, 100, 5, 3, 1);
+        m = AddMission(gm, "Escape", Mission.SuccessType.DistanceToObject, 1500, "Get 50 m away from the patrol car", "Within a minute", Mission.StarsBasedOn.Time, 0, 15, 30, 45);
         m.isFailureTime = true; m.failureTime = 60;
         m.InstantiateAICars = true; m.IsDestinationControlledAI = true; m.WaypointsContainer = waypoints;
         m.DestinationGameObject = aiCar; m.successDistance = 50;
@@ -421,7 +420,8 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
         m.ActivateMissionEnvironment = true; m.MissionEnvironment = MissionEnvironment(); m.MissionEnviInstTransform = At("DemolitionYardPoint", new Vector3(300, 0, 300)).transform;
         m.DeactivateFreeRoam = true; m.FreeRoamEnvironment = freeRoam;
 
-        m = AddMission(gm, "Speed Trap", Mission.SuccessType.Speed, 1000, "Reach 100 with the police behind you", "Hit nothing", Mission.StarsBasedOn.Time, 0, 10, 20, 30);
+        m = AddMission(gm, "Speed Trap", Mission.SuccessType.Speed, 1000, "Reach 100 with the police behind you", "Hit nothing, within 40 seconds", Mission.StarsBasedOn.Time, 0, 10, 20, 30);
+        m.isFailureTime = true; m.failureTime = 40;
         m.isFailureDestruction = true; m.failureDestructionCount = 1; m.successSpeed = 100;
         m.InstantiateAICars = true; m.WillAIChasePlayer = true; m.DestinationGameObject = aiCar;
 

@@ -160,6 +160,7 @@ public class GameManager : MonoBehaviour {
     public Image fuelAmountNeedle;
     public GameObject refuelCanvas;
     public GameObject refuelDoneButton;
+    public GameObject damageDoneButton;
     public GameObject damagedCarDuringTestDriveCanvas;
     public GameObject testDriveTimesUpPanel;
 
@@ -702,6 +703,7 @@ public class GameManager : MonoBehaviour {
                 missionParent.SetActive(true);
                 testDrivePanel.SetActive(false);
                 refuelDoneButton.SetActive(false);
+                damageDoneButton.SetActive(false);
                 testDriveTimesUpPanel.SetActive(false);
                 newVehiclePanel.SetActive(false);
                 selectedVehiclePanel.SetActive(false);
@@ -714,6 +716,9 @@ public class GameManager : MonoBehaviour {
                 DamageBarBase.SetActive(false);
                 TimeLimitTextBase.SetActive(false);
                 MissionDoubleRewardButton.SetActive(true);
+                MissionStartSequenceCanvas.SetActive(false);
+                MissionEndSuccessSequenceCanvas.SetActive(false);
+                MissionEndFailureSequenceCanvas.SetActive(false);
                 break;
             case GameState.PauseFreeRoamState:
                 beginStateCanvas.SetActive(false);
@@ -886,6 +891,7 @@ public class GameManager : MonoBehaviour {
                 missionParent.SetActive(false);
                 testDrivePanel.SetActive(false);
                 refuelDoneButton.SetActive(false);
+                damageDoneButton.SetActive(false);
                 testDriveTimesUpPanel.SetActive(false);
                 newVehiclePanel.SetActive(false);
                 selectedVehiclePanel.SetActive(false);
@@ -1516,7 +1522,7 @@ public class GameManager : MonoBehaviour {
                 GUIStatsUpdater();
                 break;
             case StoreStateButtons._RemoveDamage:
-                PlayerPrefsManager.SetFuelRemovedStatus(true);
+                PlayerPrefsManager.SetDamageRemovedStatus(true);
                 GUIStatsUpdater();
                 break;
             case StoreStateButtons._RemoveFuelConsumption:
@@ -1524,7 +1530,7 @@ public class GameManager : MonoBehaviour {
 
                 if (PlayerPrefs.GetInt("InfiniteFuel") == 1)
                 {
-                    PlayerPrefsManager.SetDamageRemovedStatus(true);
+                    PlayerPrefsManager.SetFuelRemovedStatus(true);
                     Singleton<FeedbackManager>.Instance.FeedbackSystem(FeedbackManager.FeedbackType.Reward, "Purchase Successful");
                 }
                 GUIStatsUpdater();
@@ -1675,6 +1681,7 @@ public class GameManager : MonoBehaviour {
     {
         switch (currentButton) {
             case ButtonToShow.DamageDoneButton:
+                damageDoneButton.SetActive(true);
                 break;
             case ButtonToShow.RefuelButton:
                 refuelDoneButton.SetActive(true);

@@ -306,6 +306,7 @@ public class JobTests : GameTest
     public void Job17_PushSetUpInterstitialsUnlessPremiumAndRewardedAds()
     {
         OneSignal.setUp = null;
+        Launch();
         StartGame();
         Assert.NotNull(OneSignal.setUp.notificationOpened);
         Assert.Equal(OneSignal.OSInFocusDisplayOption.Notification, OneSignal.inFocusDisplayType);
