@@ -120,10 +120,9 @@ public class JobTests : GameTest
         StartGame();
         Do("send GameManager BSMethod 2", "send GameManager StoreStateMethod 2", "wait 0.1");
         Assert.Equal(1000, PlayerPrefsManager.GetCash());
-        Do("send GameManager StoreStateMethod 6", "send GameManager restoreRemoveAds");
+        Do("send GameManager StoreStateMethod 3", "send GameManager StoreStateMethod 6", "send GameManager restoreRemoveAds");
         Assert.Equal(1000, PlayerPrefsManager.GetCash());
-        Assert.Contains("Store: buy '234234' asked; not paid", Output.ToString());
-        Assert.Contains("nothing restored", Output.ToString());
+        Assert.False(PlayerPrefsManager.IsVehicleUnlocked(1));
         Do("send GameManager StoreStateMethod 0");
         Assert.Equal(GameManager.GameState.BeginState, State);
         Assert.Equal("1000", Game.cashEarnedText[0].text);
@@ -193,10 +192,12 @@ public class JobTests : GameTest
         Assert.Equal(10250, PlayerPrefsManager.GetCash());
         Assert.True(PlayerPrefsManager.GetSpecialTreasureBeenHit(0));
         Assert.Equal(1, PlayerPrefsManager.GetHitSPTreasureCount());
-        Do("enter Bomb");
+        Do("enter Bomb", "wait 6");
         Assert.Equal(GameManager.GameState.DamageState, State);
+        Assert.True(Game.damageDoneButton.activeSelf);
         Do("send GameManager GamePlayStateMethod 3");
         Assert.Equal(GameManager.GameState.FreeRoamState, State);
+        Assert.False(Game.damageDoneButton.activeSelf);
         Assert.Equal(0, ImpactHitsManager.Instance.damageCount);
     }
 

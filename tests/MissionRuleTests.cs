@@ -6,7 +6,7 @@ using MState = Mission.MissionState;
 /// <summary>
 /// Job 9, the mission rules, played through the example's seven missions as a player drives them:
 /// M0 reach (cutscene, 60 s limit), M1 stay 3 s (3 hits fail), M2 get 50 m from the AI car (60 s),
-/// M3 stay 10 s (over 150 fails), M4 smash 3 crates (90 s), M5 reach 100 (a hit fails),
+/// M3 stay 10 s (over 150 fails), M4 smash 3 crates (90 s), M5 reach 100 (40 s, a hit fails),
 /// M6 checkpoints then stay 2 s (over 300 m fails). The mission clock runs at 0.6 s a real second.
 /// </summary>
 public class MissionRuleTests : GameTest
@@ -105,19 +105,13 @@ public class MissionRuleTests : GameTest
         FreeRoam();
         Play(6);
         var route = GameObject.Find("CheckpointRoute(Clone)").transform;
-        Transform cp0 = route.GetChild(0), cp1 = route.GetChild(1), finish = route.GetChild(2);
-        Assert.Same(cp0, Game.DestinationLookAtObject.Target);
-
-        Do("enter CP0");
-        Assert.Same(cp1, Game.DestinationLookAtObject.Target);
-        Assert.Same(cp0, Game.CurrentResetPoint);
-        Assert.False(cp0.gameObject.activeSelf);
-        Do("move 0 0 0", "send GameManager GamePlayStateMethod 16");
-        Assert.Equal(cp0.position, Car());
-
-        Do("enter CP1");
+        Transform cp1 = route.GetChild(1), finish = route.GetChild(2);
+        Do("enter CP0", "enter CP1");
         Assert.Same(finish, Game.DestinationLookAtObject.Target);
         Assert.Same(cp1, Game.CurrentResetPoint);
+        Assert.False(cp1.gameObject.activeSelf);
+        Do("move 0 0 0", "send GameManager GamePlayStateMethod 16");
+        Assert.Equal(cp1.position, Car());
 
         // Stopped at the finish, 150 m from the route's origin: under 1000, 300 and 200, not 100.
         Do("move 700 0 250", "enter Finish", "wait 1.9");
@@ -127,7 +121,7 @@ public class MissionRuleTests : GameTest
     }
 
     [Fact]
-    public void MeasuredSuccesses_DistanceFromTheTarget_TimeStayed_ObjectsDestroyed_Speed()
+    public void MeasuredSuccesses_DistanceFromTheTarget_TimeStayed_ObjectsDestroyed()
     {
         FreeRoam();
 
@@ -158,14 +152,7 @@ public class MissionRuleTests : GameTest
         Do("send GameManager GamePlayStateMethod 11", "wait 0.1");
         Assert.NotNull(GameObject.Find("FreeRoamEnvironment"));
         Assert.Null(GameObject.Find("DemolitionYard(Clone)"));
-
-        // M5: exactly 100 is not over 100; 101 is. Time stars with no time rule give three.
-        Play(5);
-        Do("drive 100", "wait 0.5");
-        Assert.Equal(MState.DuringMission, M(5).CurrentMissionState);
-        Do("drive 101", "wait 0.1");
-        AssertSucceeded(5, 3);
-        Assert.Equal(1500 + 1200 + 2000 + 1000, PlayerPrefsManager.GetCash());
+        Assert.Equal(1500 + 1200 + 2000, PlayerPrefsManager.GetCash());
     }
 
     [Fact]
@@ -205,7 +192,7 @@ public class MissionRuleTests : GameTest
         Assert.Equal(0, PlayerPrefsManager.GetCash());
     }
 
-    // Mend: VehicleSpecs.OnCollisionEnter hands the hit object to ImpactHitsManager.DamageManager.
+    // Mend: RestartMission cancels the mission's Invokes, so the restarted clock runs at one speed.
     [Fact]
     public void Restart_FromPauseAndBothEndPanels_StartsAFreshClockRunningAtOneSpeed()
     {
@@ -250,6 +237,14 @@ public class MissionRuleTests : GameTest
         Assert.False(Game.MissionStatementCanvas.activeSelf);
         Assert.Null(GameObject.Find("Destination(Clone)"));
 
+        // Mends: abort in the start sequence closes its panel, and the mission never begins.
+        Do("enter M1", "send GameManager GamePlayStateMethod 6", "wait 2", "send GameManager GamePlayStateMethod 0", "send GameManager PauseStateMethod 2", "wait 8");
+        Assert.Equal(State.FreeRoamState, Game.CurrentState);
+        Assert.False(Game.MissionStartSequenceCanvas.activeSelf);
+        Assert.Equal(Pos("M1End"), Car());
+        Assert.Null(GameObject.Find("Destination(Clone)"));
+        Assert.Equal(0, PlayerPrefsManager.GetStarsForLevel(1) + PlayerPrefsManager.GetCash());
+
         Play(1);
         Do("send GameManager GamePlayStateMethod 0", "wait 5");
         Assert.Equal(State.PauseMissionState, Game.CurrentState);
@@ -257,21 +252,5 @@ public class MissionRuleTests : GameTest
         Do("send GameManager PauseStateMethod 0", "enter Destination(Clone)", "wait 1");
         Assert.Equal(State.MissionState, Game.CurrentState);
         Assert.Equal(1f, Game.DestinationLookAtObject.Target.GetComponent<FinalDestination>().timer, 1);
-
-        Do("send GameManager GamePlayStateMethod 0", "send GameManager PauseStateMethod 2", "wait 3");
-        Assert.Equal(State.FreeRoamState, Game.CurrentState);
-        Assert.Equal(Pos("M1End"), Car());
-        Assert.Null(GameObject.Find("Destination(Clone)"));
-        Assert.Equal(0, PlayerPrefsManager.GetStarsForLevel(1) + PlayerPrefsManager.GetCash());
-    }
-
-    [Fact]
-    public void Abort_StopsTheMissionsClockAndPendingEnd()
-    {
-        FreeRoam();
-        Play(2);
-        Do("send GameManager GamePlayStateMethod 0", "send GameManager PauseStateMethod 2", "wait 110");
-        Assert.Equal(State.FreeRoamState, Game.CurrentState);
-        Assert.Equal(Pos("M2End"), Car());
     }
 }

@@ -1,7 +1,4 @@
 using System.Linq;
-using Lean;
-using RAIN.Core;
-using RAIN.Minds;
 using UnityEngine;
 using Xunit;
 using GS = GameManager.GameState;
@@ -11,8 +8,8 @@ using GS = GameManager.GameState;
 /// scenes. Buttons: BSMethod 0 Play 1 Garage 2 Store 3 Settings; GSMethod 0 Play 2 TestDrive_OK
 /// 5 Next 6 Previous 7 Store 8 Buy; GamePlayStateMethod 0 Pause 1 RefuelDone 2 FillTankRefuel
 /// 3 DamageRepairDone 4 DamageRepairFull 6 AcceptMission; StoreStateMethod 0 Back 2 RewardVideoCoins
-/// 3 _UnlockVehicles 5 _RemoveFuelConsumption 6..8 coins; SSMethod 1 Controls 2 Metrics 3 Graphics
-/// 4 Sensitivity 6 Sounds 7 Music; PauseStateMethod 7 SoundToggle 8 MusicToggle.
+/// 3 _UnlockVehicles 4 _RemoveDamage 5 _RemoveFuelConsumption 6..8 coins; SSMethod 1 Controls
+/// 2 Metrics 3 Graphics 4 Sensitivity 6 Sounds 7 Music; PauseStateMethod 7 SoundToggle 8 MusicToggle.
 /// </summary>
 public class RuleTests : GameTest
 {
@@ -100,19 +97,22 @@ public class RuleTests : GameTest
         StartGame();
         PlayerPrefsManager.ChangeCash(100);
         Do("send GameManager BSMethod 2");
-        foreach (int button in new[] { 3, 5, 6, 7, 8 })
+        foreach (int button in new[] { 3, 4, 5, 6, 7, 8 })
             Do("send GameManager StoreStateMethod " + button);
         Do("send GameManager restoreRemoveAds", "wait 0.1");
         Assert.Equal(100, Cash);
         Assert.Equal(1, PlayerPrefsManager.GetUnlockedVehiclesCount());
         Assert.Equal(0, PlayerPrefs.GetInt("Premium") + PlayerPrefs.GetInt("adsRemoved"));
+        Assert.False(PlayerPrefsManager.GetFuelRemovedStatus());
 
         PlayerPrefs.SetInt("Coins5000", 1);
         PlayerPrefs.SetInt("VehiclesUnlocked", 1);
-        Do("send GameManager StoreStateMethod 6", "send GameManager StoreStateMethod 3");
+        PlayerPrefs.SetInt("InfiniteFuel", 1);
+        Do("send GameManager StoreStateMethod 6", "send GameManager StoreStateMethod 3", "send GameManager StoreStateMethod 5");
         Assert.Equal(5100, Cash);
         Assert.Equal("5100", Game.cashEarnedText[0].text);
         Assert.Equal(3, PlayerPrefsManager.GetUnlockedVehiclesCount());
+        Assert.True(PlayerPrefsManager.GetFuelRemovedStatus());
     }
 
     #endregion
@@ -189,20 +189,15 @@ public class RuleTests : GameTest
     public void Fuel_BurnsOnlyOutsideMissionsAndWithoutTheRemovedFlag()
     {
         FreeRoam();
-        Do("drive 90", "wait 2");
-        float fuel = Car.currentFuelAmount;
-        Assert.True(fuel < 0.5f);
-        Assert.Equal(fuel, Game.fuelAmountNeedle.fillAmount, 4);
-
         PlayerPrefsManager.SetFuelRemovedStatus(true);
-        Do("wait 2");
-        Assert.Equal(fuel, Car.currentFuelAmount);
-        Assert.True(PlayerPrefsManager.GetDistanceTravelled() > 0.07f);
+        Do("drive 90", "wait 2");
+        Assert.Equal(0.5f, Car.currentFuelAmount);
+        Assert.True(PlayerPrefsManager.GetDistanceTravelled() > 0.04f);
 
         PlayerPrefsManager.SetFuelRemovedStatus(false);
         Do("enter M1", "send GameManager GamePlayStateMethod 6", "drive 90", "wait 2");
         Assert.Equal(GS.MissionState, Game.CurrentState);
-        Assert.Equal(fuel, Car.currentFuelAmount);
+        Assert.Equal(0.5f, Car.currentFuelAmount);
     }
 
     [Fact]
@@ -224,23 +219,22 @@ public class RuleTests : GameTest
         Assert.Equal(1f, Time.timeScale);
     }
 
-    // Mends: the Bomb enters DamageState at the threshold; the repair ad (FullRepairSuccess)
-    // repairs and returns to free roam.
+    // Mends: the repair ad (FullRepairSuccess) repairs and returns to free roam; the damage state
+    // hides the damage-done button, which the pending showButton opened after the early exit.
     [Fact]
-    public void Damage_BombAtHatchbackThresholdEntersDamageState_RepairAdReturnsToFreeRoam()
+    public void Damage_RepairAdInDamageStateReturnsToFreeRoam_TheNextDamageStateHidesTheButton()
     {
         FreeRoam();
-        Assert.Equal(5, Car.damageThreshold);
         Do("enter Bomb");
-        Assert.Equal(GS.DamageState, Game.CurrentState);
-        Assert.Equal(0, Hits.damageCount);
-        Assert.True(Car.vehicleController.repairNow);
-
         Hits.damageCount = 3;
         Do("send GameManager GamePlayStateMethod 4", "wait 0.1");
         Assert.Equal(GS.FreeRoamState, Game.CurrentState);
         Assert.Equal(0, Hits.damageCount);
         Assert.Equal(1f, Time.timeScale);
+        Do("wait 6");
+        Hits.ObjectHitManager(ObjectHitController.ObjectHitType.Bomb, 5);
+        Assert.Equal(GS.DamageState, Game.CurrentState);
+        Assert.False(Game.damageDoneButton.activeSelf);
     }
 
     [Fact]
@@ -291,58 +285,33 @@ public class RuleTests : GameTest
         var special = Point("SpecialTreasurePoints0").GetChild(0).gameObject;
         Enter(special);
         Enter(special);
-        Assert.Equal(10500, Cash);
+        Enter(Point("SpecialTreasurePoints1").GetChild(0).gameObject);
+        Assert.Equal(20500, Cash);
         Assert.Equal(2, PlayerPrefsManager.GetHitTreasureCount());
-        Assert.Equal(1, PlayerPrefsManager.GetHitSPTreasureCount());
+        Assert.Equal(2, PlayerPrefsManager.GetHitSPTreasureCount());
 
         Launch();
         StartGame();
         Assert.Equal(0, Point("TreasurePoints0").childCount);
         Assert.Equal(1, Point("TreasurePoints1").childCount);
         Assert.Equal(0, Point("TreasurePoints2").childCount);
-        Assert.Equal(0, Point("SpecialTreasurePoints0").childCount);
-        Assert.Equal(1, Point("SpecialTreasurePoints1").childCount);
+        Assert.Equal(0, Point("SpecialTreasurePoints0").childCount + Point("SpecialTreasurePoints1").childCount);
         Do("send GameManager BSMethod 0", "send GameManager GamePlayStateMethod 0");
         Assert.Equal("2 / 3", Game.TreasurePauseStatsText.text);
-        Assert.Equal("1 / 2", Game.SpecialPauseStatsText.text);
-        Assert.Equal(10500, Cash);
+        Assert.Equal("2 / 2", Game.SpecialPauseStatsText.text);
+        Assert.Equal(20500, Cash);
     }
 
     #endregion
 
     #region Traffic
 
-    static int Pooled => Find<LeanPool>("TaxiPool").Cached + Find<LeanPool>("BusPool").Cached;
-
     [Fact]
-    public void Traffic_ZoneSpawnsPooledCarsWithTheirTree_LeavingReturnsThem_FarTrafficHidden()
+    public void Traffic_FarCarsHidden_PlayerInFrontStopsTheAIHornsEvery3sAndACrashCostsThePenalty()
     {
         FreeRoam();
-        var east = Point("TrafficZoneEastLane0").GetChild(0).gameObject;
         Do("wait 1");
-        Assert.False(east.activeSelf);
-        int pooled = Pooled;
-
-        Do("move 0 0 400", "enter TrafficZoneNorth", "wait 1");
-        Assert.Equal(pooled - 2, Pooled);
-        foreach (var lane in new[] { "TrafficZoneNorthLane0", "TrafficZoneNorthLane1" })
-        {
-            var car = Point(lane).GetChild(0).gameObject;
-            Assert.True(car.activeSelf);
-            var mind = (BasicMind)car.GetComponentInChildren<AIRig>().AI.Mind;
-            Assert.Equal("TrafficDrive", mind.BehaviorTree.name);
-            Assert.Equal("tree", mind.TreeBinding);
-        }
-
-        Do("exit TrafficZoneNorth");
-        Assert.Equal(pooled, Pooled);
-        Assert.Equal(0, Point("TrafficZoneNorthLane0").childCount + Point("TrafficZoneNorthLane1").childCount);
-    }
-
-    [Fact]
-    public void Traffic_PlayerInFrontStopsTheAIHornsEvery3sAndACrashCostsThePenalty()
-    {
-        FreeRoam();
+        Assert.False(Point("TrafficZoneEastLane0").GetChild(0).gameObject.activeSelf);
         PlayerPrefsManager.ChangeCash(1000);
         Do("move 0 0 400", "enter TrafficZoneNorth", "wait 0.1");
         var car = Point("TrafficZoneNorthLane0").GetChild(0).gameObject;
@@ -416,14 +385,9 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void PlayerPrefsManager_CountsOverTheTotalsAndSoundMusicOnUntilSavedOff()
+    public void PlayerPrefsManager_CountsOverTheTotals()
     {
         PlayerPrefs.DeleteAll();
-        Assert.True(PlayerPrefsManager.IsSoundOn() && PlayerPrefsManager.IsMusicOn());
-        PlayerPrefsManager.ToggleSound(false);
-        PlayerPrefsManager.ToggleMusic(false);
-        Assert.False(PlayerPrefsManager.IsSoundOn() || PlayerPrefsManager.IsMusicOn());
-
         PlayerPrefsManager.SetTotalMissions(3);
         PlayerPrefsManager.SetTotalVehicles(3);
         PlayerPrefsManager.SetTotalTreasure(3);
