@@ -19,8 +19,8 @@ namespace UnityEngine
         internal static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
         internal static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
         internal static readonly List<SceneData> loadedScenes = new List<SceneData>();
-        internal static readonly SceneData ddolScene = new SceneData(-1, "DontDestroyOnLoad");
-        internal static readonly SceneData prefabScene = new SceneData(-1, "Prefabs");
+        internal static readonly SceneData ddolScene = new SceneData(-1);
+        internal static readonly SceneData prefabScene = new SceneData(-1);
         internal static SceneData activeScene, buildingScene;
         internal static int cloning, frameCount;
         internal static double time, unscaledTime;
@@ -33,7 +33,7 @@ namespace UnityEngine
             get
             {
                 if (buildingScene != null) return buildingScene;
-                if (activeScene == null) { activeScene = new SceneData(-1, "Untitled") { loaded = true }; loadedScenes.Add(activeScene); }
+                if (activeScene == null) { activeScene = new SceneData(-1) { loaded = true }; loadedScenes.Add(activeScene); }
                 return activeScene;
             }
         }
@@ -108,7 +108,7 @@ namespace UnityEngine
             }
             if (mode == LoadSceneMode.Single)
                 foreach (SceneData s in loadedScenes.ToArray()) Unload(s);
-            var scene = new SceneData(index, "Scene" + index) { loaded = true };
+            var scene = new SceneData(index) { loaded = true };
             loadedScenes.Add(scene);
             if (mode == LoadSceneMode.Single || activeScene == null) activeScene = scene;
             SceneData outer = buildingScene;

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal bool activeFlag = true;
         readonly Transform tr;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, null) { }
 
         // Made at the root of the scene being built, or else of the active scene; or under parent.

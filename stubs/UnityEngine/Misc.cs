@@ -18,7 +18,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time => (float)Engine.time;
-        public static float unscaledTime => (float)Engine.unscaledTime;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
@@ -48,16 +47,12 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) => prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key) => GetFloat(key, 0f);
         public static float GetFloat(string key, float defaultValue) => prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
-        public static void SetString(string key, string value) { prefs[key] = value ?? ""; }
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
 
-        // One line a key: type letter (i, f, s), key and value, tab-separated, with \ escapes.
+        // One line a key: type letter (i, f), key and value, tab-separated, with \ escapes.
         internal static void Load(string path)
         {
             if (!File.Exists(path)) return;
@@ -71,7 +66,6 @@ namespace UnityEngine
                 {
                     case "i": prefs[key] = int.Parse(val, inv); break;
                     case "f": prefs[key] = float.Parse(val, inv); break;
-                    case "s": prefs[key] = val; break;
                 }
             }
         }
@@ -81,7 +75,7 @@ namespace UnityEngine
             var sb = new StringBuilder();
             foreach (var kv in prefs)
             {
-                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+                string type = kv.Value is int ? "i" : "f";
                 string val = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture)
                            : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
                 sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(val)).Append('\n');

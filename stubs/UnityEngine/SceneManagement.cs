@@ -10,10 +10,9 @@ namespace UnityEngine.SceneManagement
     internal sealed class SceneData
     {
         internal readonly int buildIndex;
-        internal readonly string name;
         internal readonly List<GameObject> roots = new List<GameObject>();
         internal bool loaded;
-        internal SceneData(int buildIndex, string name) { this.buildIndex = buildIndex; this.name = name; }
+        internal SceneData(int buildIndex) { this.buildIndex = buildIndex; }
     }
 
     public struct Scene
@@ -22,15 +21,9 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { this.data = data; }
 
         public int buildIndex => data?.buildIndex ?? -1;
-        public string name => data?.name;
         public bool isLoaded => data != null && data.loaded;
         public GameObject[] GetRootGameObjects() => data == null ? new GameObject[0] : data.roots.ToArray();
 
-        public static bool operator ==(Scene a, Scene b) => ReferenceEquals(a.data, b.data);
-        public static bool operator !=(Scene a, Scene b) => !(a == b);
-        public override bool Equals(object o) => o is Scene s && s == this;
-        public override int GetHashCode() => data == null ? 0 : data.GetHashCode();
-        public override string ToString() => name;
     }
 
     public static class SceneManager

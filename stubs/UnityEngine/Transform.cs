@@ -44,7 +44,7 @@ namespace UnityEngine
         public void SetParent(Transform p) => SetParent(p, true);
 
         // A root object keeps the scene it had when it leaves its parent.
-        public void SetParent(Transform p, bool worldPositionStays)
+        void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, parentTr)) return;
             for (Transform t = p; t != null; t = t.parentTr)
