@@ -208,7 +208,7 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
         var treasure = Add<TreasureManager>("TreasureManager");
         treasure.DistanceToShow = 150;
         treasure.RepeatFrequencyinSeconds = 1;
-        treasure.Treasure = new[] { TreasurePrefab(), RepairBoxPrefab(), TreasurePrefab() };
+        treasure.Treasure = new[] { TreasurePrefab(), RepairBoxPrefab() };
         treasure.SpecialTreasure = new[] { SpecialTreasurePrefab() };
         treasure.spawnPoints = Points("TreasurePoints", new Vector3(40, 0, 0), new Vector3(0, 0, 80), new Vector3(-300, 0, 0));
         treasure.SPSpawnPoints = Points("SpecialTreasurePoints", new Vector3(0, 0, -60), new Vector3(500, 0, 500));
@@ -469,6 +469,7 @@ pauseStateCanvas: abortButton restartButton respawnButton menuButton PauseHeader
         Pickup("Barrel", ObjectHitController.ObjectHitType.DestroyObject, new Vector3(-30, 0, 30));
         var route = Go("CheckpointGates");
         var gates = new[] { At("Gate0", new Vector3(0, 0, 200), route.transform), At("Gate1", new Vector3(0, 0, 250), route.transform) };
+        foreach (var gate in gates) Trigger(gate).gameObject.AddComponent<CheckpointObject>();
         var checkpoint = route.AddComponent<Checkpoint>();
         checkpoint.CPArray = gates;
         Pickup("CheckpointFlag", ObjectHitController.ObjectHitType.CheckPoint, new Vector3(0, 0, 190)).CheckpointScript = checkpoint;

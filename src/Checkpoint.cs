@@ -22,8 +22,10 @@ public class Checkpoint : MonoBehaviour
     public void ChangeCheckpoint()
     {
         // The checkpoint just reached becomes the reset point. The next one then becomes the
-        // target and the only active checkpoint. Calling this at the last index throws.
+        // target and the only active checkpoint; the last one stays the target.
         GameManager.instance.CurrentResetPoint = CPArray[CPIndex].transform;
+        if (CPIndex == CPArray.Length - 1)
+            return;
         CPIndex++;
         GameManager.instance.DestinationLookAtObject.Target = CPArray[CPIndex].transform;
         for (int i = 0; i < CPArray.Length; i++)

@@ -546,7 +546,9 @@ public class GameManager : MonoBehaviour {
                 Singleton<TrafficManager>.Instance.ShowHideAllTraffic(false);
                 Singleton<TreasureManager>.Instance.HideShowAllTreasure(false);
                 FixUpGUI(CurrentState);
-                VehicleSpecsInstance.RepairCar();
+                // A resumed mission keeps the damage taken in it.
+                if (_previousState != GameState.PauseMissionState)
+                    VehicleSpecsInstance.RepairCar();
                 ToggleAllMissionIcons(false);
                 break;
             case GameState.PauseMissionState:
@@ -1051,11 +1053,13 @@ public class GameManager : MonoBehaviour {
             
         }
 
+#if UNITY_EDITOR
         if (Input.GetKey(KeyCode.R))
         {
            
             PlayerPrefs.DeleteAll();
         }
+#endif
     }
 
     void PerSecondUpdate()
@@ -1404,12 +1408,17 @@ public class GameManager : MonoBehaviour {
 
     void OnRewardDeclined()
     {
-
+        // No reward comes, so no pending one may be granted by a later ad.
+        PlayerPrefs.SetInt("WatchAd", 0);
+        PlayerPrefs.SetInt("DoubleReward", 0);
+        PlayerPrefs.SetInt("Refuled", 0);
+        PlayerPrefs.SetInt("TestDrive", 0);
+        PlayerPrefs.SetInt("Repair", 0);
     }
 
     void OnRewardUnavailable()
     {
-
+        OnRewardDeclined();
     }
 
     void OnRewardGranted(FGLEnhance.RewardType rewardType, int count)

@@ -106,8 +106,8 @@ public class Mission : MonoBehaviour {
     private float delayTimeEndS = 6;
     private float delayTimeEndF = 6;
     /// <summary>
-    /// Drives the repeating samplers and is also the amount added to elapsed time on each call, so
-    /// elapsed time only tracks real time if each invoke fires once per interval.
+    /// Drives the repeating samplers. An invoke fires at most once a frame, so each call adds this
+    /// interval or the frame's time, whichever is longer.
     /// </summary>
     private float _refreshSamplingTime = .01f;
 
@@ -201,8 +201,7 @@ public class Mission : MonoBehaviour {
         //for that hud values, time to extrapolate so it appears live.
         if (isFailureTime || CurrentMissionSuccessType == SuccessType.TimeStayed)
         {
-            // Each sampler is started only when a rule needs it. Elapsed time is counted by adding
-            // one interval per call, not by reading a clock.
+            // Each sampler is started only when a rule needs it.
             InvokeRepeating("CalculateTime", 0f, _refreshSamplingTime);
 
         }
@@ -315,7 +314,7 @@ public class Mission : MonoBehaviour {
 
 
     /// <summary>
-    /// Each loop scans thresholds 0 to 3 and keeps the last index that passes, so the highest
+    /// Each loop scans every threshold and keeps the last index that passes, so the highest
     /// passing index wins. For Time with thresholds {0,30,60,90} and 45 seconds left, the result is
     /// 2 stars. If no threshold passes, StarsEarned keeps its previous value.
     /// </summary>
@@ -325,7 +324,7 @@ public class Mission : MonoBehaviour {
         {
             //all lower time = less stars
             case StarsBasedOn.Time:
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < StarsAwardingNumbers.Length; i++)
                 {
                     // Stars based on Time and no time rule fall back to 10000 seconds remaining,
                     // which passes every threshold below that.
@@ -338,7 +337,7 @@ public class Mission : MonoBehaviour {
 
             //so stars is based on how less distance it is.
             case StarsBasedOn.Distance:
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < StarsAwardingNumbers.Length; i++)
                 {
                     // Distance and DamageControl use less-than comparisons, so their thresholds
                     // are meant in descending order, as the tooltip says.
@@ -350,7 +349,7 @@ public class Mission : MonoBehaviour {
 
             break;
             case StarsBasedOn.EnemiesDestroyed:
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < StarsAwardingNumbers.Length; i++)
                 {
                     if (_enemiesDestroyed > StarsAwardingNumbers[i])
                     {
@@ -359,7 +358,7 @@ public class Mission : MonoBehaviour {
                 }
             break;
             case StarsBasedOn.HighSpeed:
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < StarsAwardingNumbers.Length; i++)
                 {
                     if (_highSpeed > StarsAwardingNumbers[i])
                     {
@@ -368,7 +367,7 @@ public class Mission : MonoBehaviour {
                 }
             break;
             case StarsBasedOn.DamageControl://so less damage you got, more stars you earn
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < StarsAwardingNumbers.Length; i++)
                 {
                     if (_vehicleHitsCount < StarsAwardingNumbers[i])
                     {
@@ -711,7 +710,7 @@ public class Mission : MonoBehaviour {
 	{
         if (CurrentMissionState == MissionState.DuringMission)
         {
-            _timeSinceStart += _refreshSamplingTime;
+            _timeSinceStart += Mathf.Max(_refreshSamplingTime, Time.deltaTime);
             HUDAndBars();
             if (isFailureTime)
             {

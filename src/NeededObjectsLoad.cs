@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Moves a loaded scene's root objects, then unloads that scene.
+/// Moves a loaded scene's root objects into this object's scene, then unloads that scene.
 /// </summary>
 public class NeededObjectsLoad : MonoBehaviour
 {
@@ -22,7 +22,7 @@ public class NeededObjectsLoad : MonoBehaviour
 
         foreach (GameObject g in SceneObjects)
         {
-            SceneManager.MoveGameObjectToScene(g, NecessaryScene);
+            SceneManager.MoveGameObjectToScene(g, gameObject.scene);
         }
 
         SceneManager.UnloadScene(NecessaryScene);

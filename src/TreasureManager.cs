@@ -58,7 +58,7 @@ Transform[] SpecialTresurePositions;
             // Points already collected in saved progress stay empty.
             if (!PlayerPrefsManager.GetTreasureBeenHit(i))
             {
-                int randomNumb = Random.Range(0, Treasure.Length - 1);
+                int randomNumb = Random.Range(0, Treasure.Length);
                 GameObject temp = LeanPool.Spawn(Treasure[randomNumb], SpawnPoints[i].position, SpawnPoints[i].rotation);
 
                 CurrentTreasure.Add(temp);

@@ -37,6 +37,10 @@ public class rotThis : MonoBehaviour {
 
 	}
 
+	void OnDestroy () {
+		EventsAndDelegates.onUnitSpawn -= rotateThis;
+	}
+
 	private void rotateThis()
 	{
 		// Needs a DOTweenAnimation on the same object.

@@ -27,8 +27,9 @@ public abstract class GameTest
     {
         Engine.Reset();
         RCC_Settings.instance = new RCC_Settings();
-        // The decor subscribes to these static events and never leaves them: the game loads the
-        // world once, but each test loads it again, so the old world's subscribers are dropped.
+        FGLEnhance.declineRewarded = false;
+        // Reset runs no OnDestroy, so the old world's decor would stay subscribed to these static
+        // events, which a new process starts empty: its subscribers are dropped.
         foreach (FieldInfo e in typeof(EventsAndDelegates).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
             e.SetValue(null, null);
         Host.Start();

@@ -99,7 +99,8 @@ public class JobTests : GameTest
     public void Job5_DrivingCountsDistanceBurnsFuelAndAnEmptyTankRefuels()
     {
         FreeRoam();
-        Do("drive 90", "wait 3");
+        Do("drive 90", "wait 3", "key R");
+        // Mend: the R key wipes no saved progress outside the editor.
         Assert.True(PlayerPrefsManager.GetDistanceTravelled() > 0);
         Assert.InRange(Game.fuelAmountNeedle.fillAmount, 0.01f, 0.49f);
         Do("wait 11");
@@ -221,6 +222,12 @@ public class JobTests : GameTest
     public void Job12_ArrowPointsAtTheCheckpointWhichMovesTargetAndResetPoint()
     {
         FreeRoam();
+        // Mend: the last gate of a route stays the target and becomes the reset point.
+        Do("enter CheckpointFlag", "enter Gate1");
+        Assert.Equal("Gate1", Game.DestinationLookAtObject.Target.name);
+        Assert.Equal("Gate1", Game.CurrentResetPoint.name);
+        Assert.True(GameObject.Find("Gate1").activeSelf);
+
         Do("enter M6", "send GameManager GamePlayStateMethod 6", "wait 7.1");
         Assert.Equal("CP0", Game.DestinationLookAtObject.Target.name);
         Do("enter CP0", "wait 1");
@@ -335,6 +342,12 @@ public class JobTests : GameTest
         Assert.Equal(Game.vehicleArray[0].transform, chaser.targetChase);
         Do("send Windmill EventCaller false");
         Assert.True(Find<DOTweenPath>("Balloon").backwards);
+        // Mend: destroyed decor leaves the events.
+        Object.Destroy(GameObject.Find("Balloon"));
+        Object.Destroy(GameObject.Find("Windmill"));
+        Do("wait 0.1");
+        EventsAndDelegates.UnitSpawn();
+        EventsAndDelegates.DestroySpawn();
         var scaffolding = GameObject.Find("Scaffolding");
         Do("send ExtraObjRemover CallDestroyer", "send RandomTextChooser ChangeTexts");
         Assert.False(scaffolding.activeSelf);
@@ -367,8 +380,10 @@ public class JobTests : GameTest
         Assert.InRange(images[0].fillAmount, 0.4f, 0.6f);
         Do("wait 2");
         Assert.Equal(new[] { 0f, 0f, 1f }, images.Select(i => i.fillAmount).ToArray());
+        // Mend: scene 6's objects are kept in the loader's scene 7.
         SceneManager.LoadScene(7, LoadSceneMode.Additive);
         Assert.Equal(1, SceneManager.sceneCount);
-        Assert.Null(GameObject.Find("Tester"));
+        Assert.Equal(7, SceneManager.GetActiveScene().buildIndex);
+        Assert.NotNull(GameObject.Find("Tester"));
     }
 }

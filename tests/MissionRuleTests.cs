@@ -7,7 +7,7 @@ using MState = Mission.MissionState;
 /// Job 9, the mission rules, played through the example's seven missions as a player drives them:
 /// M0 reach (cutscene, 60 s limit), M1 stay 3 s (3 hits fail), M2 get 50 m from the AI car (60 s),
 /// M3 stay 10 s (over 150 fails), M4 smash 3 crates (90 s), M5 reach 100 (40 s, a hit fails),
-/// M6 checkpoints then stay 2 s (over 300 m fails). The mission clock runs at 0.6 s a real second.
+/// M6 checkpoints then stay 2 s (over 300 m fails).
 /// </summary>
 public class MissionRuleTests : GameTest
 {
@@ -61,8 +61,8 @@ public class MissionRuleTests : GameTest
         Assert.Equal(MState.DuringMission, M(0).CurrentMissionState);
         Assert.Same(GameObject.Find("Destination(Clone)").transform, Game.DestinationLookAtObject.Target);
 
-        // 30 s is 18 on the clock: 42 left passes 0, 15 and 30 but not 45, so two stars.
-        Do("wait 30", "enter Destination(Clone)");
+        // Mend: the clock keeps real time. 20 s gone: 40 left passes 0, 15 and 30 but not 45, so two stars.
+        Do("wait 20", "enter Destination(Clone)");
         Assert.Equal(MState.MissionWaitToEnd, M(0).CurrentMissionState);
         Assert.True(Game._2StarsCanvas.activeSelf);
         Do("wait 5.9");
@@ -133,22 +133,24 @@ public class MissionRuleTests : GameTest
         AssertSucceeded(2, 3);
         Do("send GameManager GamePlayStateMethod 11", "wait 0.1");
 
-        // M3: 10 clock seconds at 60: high speed passes -1 and 30, not 60 or 90.
+        // M3: 10 seconds at 60: high speed passes -1 and 30, not 60 or 90.
         Play(3);
-        Do("drive 60", "wait 16.5");
+        Do("drive 60", "wait 9.7");
         Assert.Equal(MState.DuringMission, M(3).CurrentMissionState);
         Do("wait 0.3");
         AssertSucceeded(3, 1);
         Do("drive 0", "send GameManager GamePlayStateMethod 11", "wait 0.1");
 
-        // M4: its yard replaces free roam; the third crate succeeds.
+        // M4: its yard replaces free roam; the third crate succeeds. With the default three
+        // thresholds (mend) it passes all, so two stars.
+        M(4).StarsAwardingNumbers = new int[3];
         Play(4);
         Assert.Null(GameObject.Find("FreeRoamEnvironment"));
         Do("enter Crate0", "enter Crate1", "wait 0.1");
         Assert.Equal("2", Game.ObjectsDestoyedText.text);
         Assert.Equal(MState.DuringMission, M(4).CurrentMissionState);
         Do("enter Crate2");
-        AssertSucceeded(4, 3);
+        AssertSucceeded(4, 2);
         Do("send GameManager GamePlayStateMethod 11", "wait 0.1");
         Assert.NotNull(GameObject.Find("FreeRoamEnvironment"));
         Assert.Null(GameObject.Find("DemolitionYard(Clone)"));
@@ -160,11 +162,11 @@ public class MissionRuleTests : GameTest
     {
         FreeRoam();
 
-        // M2: 60 clock seconds are 100 real ones.
+        // M2: 60 seconds.
         Play(2);
-        Do("wait 99");
+        Do("wait 59.7");
         Assert.Equal(MState.DuringMission, M(2).CurrentMissionState);
-        Do("wait 1.5");
+        Do("wait 0.5");
         AssertFailed(2);
         Do("send GameManager GamePlayStateMethod 13", "wait 0.1");
         Assert.Equal(State.FreeRoamState, Game.CurrentState);
@@ -200,7 +202,7 @@ public class MissionRuleTests : GameTest
         Play(2);
         Do("wait 10");
         string fresh = Game.TimeLimitText.text;
-        Assert.StartsWith("0:53.9", fresh); // about 6 of 60 clock seconds gone
+        Assert.StartsWith("0:49.9", fresh); // 10 of 60 seconds gone
 
         Do("send GameManager GamePlayStateMethod 0", "send GameManager PauseStateMethod 1");
         Assert.Equal(MState.MissionWaitToStart, M(2).CurrentMissionState);
@@ -216,7 +218,7 @@ public class MissionRuleTests : GameTest
         Assert.Equal(fresh, Game.TimeLimitText.text);
 
         // From the failure panel.
-        Do("wait 95", "wait 6.2");
+        Do("wait 50", "wait 6.2");
         Assert.Equal(State.MissionFailState, Game.CurrentState);
         Do("send GameManager GamePlayStateMethod 12");
         Begun(2);
@@ -246,11 +248,15 @@ public class MissionRuleTests : GameTest
         Assert.Equal(0, PlayerPrefsManager.GetStarsForLevel(1) + PlayerPrefsManager.GetCash());
 
         Play(1);
+        // Mend: resuming repairs nothing (the car controller clears its flag once repaired).
+        var controller = Host.Player().GetComponent<RCC_CarControllerV3>();
+        controller.repairNow = false;
         Do("send GameManager GamePlayStateMethod 0", "wait 5");
         Assert.Equal(State.PauseMissionState, Game.CurrentState);
         Assert.Equal(0f, Time.timeScale);
         Do("send GameManager PauseStateMethod 0", "enter Destination(Clone)", "wait 1");
         Assert.Equal(State.MissionState, Game.CurrentState);
+        Assert.False(controller.repairNow);
         Assert.Equal(1f, Game.DestinationLookAtObject.Target.GetComponent<FinalDestination>().timer, 1);
     }
 }

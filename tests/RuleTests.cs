@@ -200,10 +200,14 @@ public class RuleTests : GameTest
         Assert.Equal(0.5f, Car.currentFuelAmount);
     }
 
+    // Mend: a skipped ad's reward is not granted by the next ad.
     [Fact]
     public void Fuel_EmptyTankEntersRefuelOnlyInFreeRoam_TheAdFillsIt()
     {
         StartGame();
+        FGLEnhance.declineRewarded = true;
+        Do("send GameManager BSMethod 2", "send GameManager StoreStateMethod 2", "wait 0.1", "send GameManager StoreStateMethod 0");
+        FGLEnhance.declineRewarded = false;
         PlayerPrefsManager.ChangeCash(1000);
         Do("send GameManager BSMethod 1", "send GameManager GSMethod 2", "drive 2000", "wait 2", "drive 0");
         Assert.True(Car.currentFuelAmount <= 0);
@@ -217,6 +221,7 @@ public class RuleTests : GameTest
         Assert.Equal(GS.FreeRoamState, Game.CurrentState);
         Assert.Equal(1f, Car.currentFuelAmount);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(500, Cash);
     }
 
     // Mends: the repair ad (FullRepairSuccess) repairs and returns to free roam; the damage state
@@ -268,7 +273,7 @@ public class RuleTests : GameTest
     [Fact]
     public void Treasure_TakenPointsStayEmptyAfterRelaunch_PrizesPaidOnce_FarTreasureHidden()
     {
-        Random.InitState(3); // points 0: treasure, 1 and 2: repair boxes
+        Random.InitState(3); // points 0: treasure, 1 and 2: repair boxes, the last prefab (mend)
         FreeRoam();
         GameObject t0 = Point("TreasurePoints0").GetChild(0).gameObject, t2 = Point("TreasurePoints2").GetChild(0).gameObject;
         Assert.NotNull(t0.GetComponent<ObjectHitController>());

@@ -36,6 +36,7 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
         public bool CompareTag(string t) => tag == t;
+        public Scene scene => new Scene(tr.root.gameObject.rootScene);
         public bool activeSelf => activeFlag;
         public bool activeInHierarchy => activeFlag && (tr.parentTr == null || tr.parentTr.gameObject.activeInHierarchy);
 
