@@ -1364,7 +1364,7 @@ public class GameManager : MonoBehaviour {
                 ChangeGameState(GameState.StoreState);
                 break;
             case GarageStateButtons.BuyVehicle:
-                if (PlayerPrefsManager.GetCash() > VehicleSpecsInstance.carPrice)
+                if (PlayerPrefsManager.GetCash() >= VehicleSpecsInstance.carPrice)
                 {
                     PlayerPrefsManager.UnlockVehicle(vehicleIndexNumber);
                     PlayerPrefsManager.ChangeCash(-VehicleSpecsInstance.carPrice);

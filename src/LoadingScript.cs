@@ -104,7 +104,7 @@ public class LoadingScript : MonoBehaviour
             if (ao2.progress == 0.9f) {
                 loadingImage.fillAmount = 1;
             }
-			Debug.Log (ao.progress);
+			Debug.Log (ao2.progress);
 
 			yield return null;
 		}
@@ -122,6 +122,7 @@ public class LoadingScript : MonoBehaviour
         loadingScreenBG.SetActive(true);
         progBar.gameObject.SetActive(true);
 		loadingText.gameObject.SetActive (true);
+		loadingImage.gameObject.SetActive (true);
 
         // Loads build index 2, then loads 3 additively on top of it.
         StartCoroutine(LoadLevelWithRealProgress(2,3));

@@ -590,9 +590,8 @@ public class Mission : MonoBehaviour {
                     InstOrDestDestination(false);
                     break;
                 case SuccessType.DistanceToObject:
-                    // These cases deactivate the object instead of destroying it, because the
-                    // object may be the AI car that InstOrDestroyAICars already destroyed.
-                    _destGameObject.gameObject.SetActive(false);
+                    // The object may be the AI car, which InstOrDestroyAICars has just destroyed too.
+                    InstOrDestDestination(false);
                     break;
                 case SuccessType.TimeStayed:
                     break;
@@ -601,7 +600,7 @@ public class Mission : MonoBehaviour {
                 case SuccessType.Speed:
                     break;
                 case SuccessType.StayPointCheckpoint:
-                    _destGameObject.gameObject.SetActive(false);                   
+                    InstOrDestDestination(false);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -719,6 +718,7 @@ public class Mission : MonoBehaviour {
                     CompleteMission(false);
                    
                    CancelInvoke("CalculateTime");
+                   return;
 
                 }
             }
@@ -751,12 +751,12 @@ public class Mission : MonoBehaviour {
             if (isFailureDistance)
             {
                 // Both checks use greater-than, so moving away from the object can fail one rule
-                // and satisfy the other. When both are set in the same tick, failure is checked
-                // first, then success overrides the state.
+                // and satisfy the other. When both are met in the same tick, failure wins.
                 if (_distanceToObject > failureDistance)
                 {
                     CompleteMission(false);
                     CancelInvoke("CalculateDistance");
+                    return;
 
                 }
             }
@@ -794,6 +794,7 @@ public class Mission : MonoBehaviour {
                     CompleteMission(false);
 
                     CancelInvoke("CalculateSpeed");
+                    return;
 
                     }
             }

@@ -32,11 +32,11 @@ public class RuleTests : GameTest
     public void Garage_BuyWithoutEnoughCashOpensTheStore_NextAndPreviousWrap()
     {
         StartGame();
-        PlayerPrefsManager.ChangeCash(5000);
+        PlayerPrefsManager.ChangeCash(4999);
         Do("send GameManager BSMethod 1", "send GameManager GSMethod 5", "send GameManager GSMethod 8");
         Assert.Equal(GS.StoreState, Game.CurrentState);
         Assert.False(PlayerPrefsManager.IsVehicleUnlocked(1));
-        Assert.Equal(5000, Cash);
+        Assert.Equal(4999, Cash);
 
         Do("send GameManager StoreStateMethod 0", "send GameManager GSMethod 5", "send GameManager GSMethod 5", "send GameManager GSMethod 5");
         Assert.Equal("Hatchback", Game.carNameText.text);
