@@ -50,7 +50,7 @@ public class CameraManager : Singleton<CameraManager>
 	{
 		// The camera set is only reset when leaving orbit view. Coming from a cutscene, the
 		// cutscene camera stays active.
-		if (_orbitCamera.gameObject.activeInHierarchy)
+		if (_orbitCamera.activeInHierarchy)
 		{
 			_mainCamera.SetActive(true);
 			_orbitCamera.SetActive(false);

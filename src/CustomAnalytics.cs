@@ -14,7 +14,7 @@ public class CustomAnalytics : Singleton<CustomAnalytics>
     public void OnAdCall(string adCompany, bool gotCalled)
     {
         // Key names include a trailing space, and receivers must match them exactly.
-        analyticsDictionary["Ad Company "] = adCompany.ToString();
+        analyticsDictionary["Ad Company "] = adCompany;
         if (gotCalled)
         {
             analyticsDictionary["Got Called"] = true;

@@ -294,7 +294,7 @@ public class GameManager : MonoBehaviour {
 
     public IEnumerator ResetPlayerPosition(float _waitTime)
     {
-        playerReferance.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0,0,0);
+        playerReferance.GetComponent<Rigidbody>().velocity = Vector3.zero;
         yield return new WaitForSeconds(_waitTime);
     }
 
@@ -446,8 +446,8 @@ public class GameManager : MonoBehaviour {
                     case GameState.PauseMissionState:
                         foreach (GameObject item in vehicleArray)
                         {
-                            item.transform.position = VehicleStartingPosition.transform.transform.position;
-                            item.transform.rotation = VehicleStartingPosition.transform.transform.rotation;
+                            item.transform.position = VehicleStartingPosition.transform.position;
+                            item.transform.rotation = VehicleStartingPosition.transform.rotation;
 
                         }
 
@@ -456,8 +456,8 @@ public class GameManager : MonoBehaviour {
                     case GameState.TestDriveState:
                         foreach (GameObject item in vehicleArray)
                         {
-                            item.transform.position = VehicleStartingPosition.transform.transform.position;
-                            item.transform.rotation = VehicleStartingPosition.transform.transform.rotation;
+                            item.transform.position = VehicleStartingPosition.transform.position;
+                            item.transform.rotation = VehicleStartingPosition.transform.rotation;
 
                         }
 
@@ -1215,7 +1215,7 @@ public class GameManager : MonoBehaviour {
             foreach (GameObject item in missionArray)
             {
                 item.SetActive(true);
-                bl_MiniMapItem objectBl_MiniMapItem = item.gameObject.GetComponent<bl_MiniMapItem>();
+                bl_MiniMapItem objectBl_MiniMapItem = item.GetComponent<bl_MiniMapItem>();
                 if (objectBl_MiniMapItem)
                 {
                     objectBl_MiniMapItem.ShowItem();
@@ -1229,7 +1229,7 @@ public class GameManager : MonoBehaviour {
             foreach (GameObject item in missionArray)
             {
                 Debug.Log("should Get caleed now");
-                bl_MiniMapItem objectBl_MiniMapItem = item.gameObject.GetComponent<bl_MiniMapItem>();
+                bl_MiniMapItem objectBl_MiniMapItem = item.GetComponent<bl_MiniMapItem>();
                 if (objectBl_MiniMapItem)
                 {
                     objectBl_MiniMapItem.HideItem();

@@ -88,7 +88,7 @@ public class Mission : MonoBehaviour {
 
     #region private
     /// <summary>
-    /// Never read in the code shown here.
+    /// Never read.
     /// </summary>
     private int _oldSceneIndex;
     
@@ -445,7 +445,7 @@ public class Mission : MonoBehaviour {
                     _aicarGameObject.GetComponent<RCC_AICarController>().waypointsContainer = WaypointsContainer;
                     // Held kinematic until StartAICarsMotion, so the car stays put during the
                     // intro delay.
-                    _aicarGameObject.GetComponent<Rigidbody>().isKinematic = (true);
+                    _aicarGameObject.GetComponent<Rigidbody>().isKinematic = true;
 
                 }
                 else
@@ -460,7 +460,7 @@ public class Mission : MonoBehaviour {
                     _aicarGameObject.GetComponent<RCC_AICarController>()._AIType = RCC_AICarController.AIType.ChasePlayer;
                     _aicarGameObject.GetComponent<RCC_AICarController>().waypointsContainer = WaypointsContainer;
                     _aicarGameObject.GetComponent<RCC_AICarController>().targetChase = Player.transform;
-                    _aicarGameObject.GetComponent<Rigidbody>().isKinematic = (true);
+                    _aicarGameObject.GetComponent<Rigidbody>().isKinematic = true;
 
                 }
                 else
@@ -481,7 +481,7 @@ public class Mission : MonoBehaviour {
     {
         if (_aicarGameObject != null)
         {
-            _aicarGameObject.GetComponent<Rigidbody>().isKinematic = (false);
+            _aicarGameObject.GetComponent<Rigidbody>().isKinematic = false;
         }
     }
 
@@ -569,7 +569,7 @@ public class Mission : MonoBehaviour {
                     ArrowGameObject.gameObject.SetActive(true);
                     // A checkpoint prefab is expected to hold its target as child 0, with a
                     // FinalDestination and minimap item somewhere beneath it.
-                    RotatingTransform.Target = _destGameObject.transform.GetChild(0).transform;
+                    RotatingTransform.Target = _destGameObject.transform.GetChild(0);
                     _destGameObject.GetComponentInChildren<bl_MiniMapItem>().HideItem();
                     _destGameObject.GetComponentInChildren<FinalDestination>().stayTime = successDestinationStayTime;
                     break;
@@ -826,7 +826,7 @@ public class Mission : MonoBehaviour {
                 GameManager.instance.DistanceBar.fillAmount = _destGameObject.GetComponent<FinalDestination>().timer /successDestinationStayTime;
                 break;
             case SuccessType.DistanceToObject:
-                GameManager.instance.DistanceBar.fillAmount = (float)_distanceToObject / successDistance;
+                GameManager.instance.DistanceBar.fillAmount = _distanceToObject / successDistance;
                 break;
             case SuccessType.TimeStayed:
                 GameManager.instance.DistanceBar.fillAmount = _timeSinceStart/successTimeStayed;
@@ -847,7 +847,7 @@ public class Mission : MonoBehaviour {
         }
         if (isFailureDamage)
         {
-            GameManager.instance.DamageBar.fillAmount = (float)_vehicleHitsCount / (float)failureDamage;
+            GameManager.instance.DamageBar.fillAmount = (float)_vehicleHitsCount / failureDamage;
 
         }
         if (isFailureDestruction)
@@ -858,7 +858,7 @@ public class Mission : MonoBehaviour {
         }
         if (isFailureDistance)
         {
-            GameManager.instance.DistanceBar.fillAmount =(float)_distanceToObject / failureDistance;
+            GameManager.instance.DistanceBar.fillAmount =_distanceToObject / failureDistance;
         }
         if (isFailureSpeed)
         {

@@ -11,7 +11,7 @@ public class OneSignalNotificationScript : MonoBehaviour {
     {
         // Register handlers before EndInit, which completes initialization.
         OneSignal.StartInit("00000000-0000-0000-0000-000000000000")
-        .HandleNotificationOpened((OneSignal.NotificationOpened)HandleNotificationOpened)
+        .HandleNotificationOpened(HandleNotificationOpened)
          .EndInit();
 
         // Keeps notifications visible while the game is in the foreground.

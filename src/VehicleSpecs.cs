@@ -94,10 +94,10 @@ public class VehicleSpecs : MonoBehaviour {
 
 
 	}
-	void OnCollisionEnter(Collision Collision)
+	void OnCollisionEnter(Collision collision)
     {
         DriftManager.Instance.DriftFailed(); 
-        ImpactHitsManager.Instance.DamageManager(Collision.gameObject);
+        ImpactHitsManager.Instance.DamageManager(collision.gameObject);
     }
     void fuelCalculations()
     {
