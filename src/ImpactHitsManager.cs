@@ -36,7 +36,7 @@ public class ImpactHitsManager : Singleton<ImpactHitsManager> {
         
     }
     // This method will call according to the hit recieved
-    public void ObjectHitManager (ObjectHitController.ObjectHitType _hitType, int _int) {
+    public void ObjectHitManager (ObjectHitController.ObjectHitType _hitType, int _value) {
         
         // Hit Detected
         Debug.Log("Hit Detected");
@@ -48,19 +48,19 @@ public class ImpactHitsManager : Singleton<ImpactHitsManager> {
                     case ObjectHitController.ObjectHitType.Enemy:
                         break;
                     case ObjectHitController.ObjectHitType.Cash:
-                        PlayerPrefsManager.ChangeCash(_int);
+                        PlayerPrefsManager.ChangeCash(_value);
                         break;
                     case ObjectHitController.ObjectHitType.Bomb:
                         // Bomb damage only grows here; at the car's threshold the damage state repairs it.
-                        damageCount = damageCount + _int;
+                        damageCount = damageCount + _value;
                         if (damageCount >= GameManager.instance.VehicleSpecsInstance.damageThreshold)
                             GameManager.instance.ChangeGameState(GameManager.GameState.DamageState);
                         break;
                     case ObjectHitController.ObjectHitType.Traffic:
-                        PlayerPrefsManager.ChangeCash(-_int);
+                        PlayerPrefsManager.ChangeCash(-_value);
                         break;
                     case ObjectHitController.ObjectHitType.Treasure:
-                        PlayerPrefsManager.ChangeCash(_int);
+                        PlayerPrefsManager.ChangeCash(_value);
                         break;  
                     default : 
                         break;
@@ -71,7 +71,7 @@ public class ImpactHitsManager : Singleton<ImpactHitsManager> {
             case GameManager.GameState.TestDriveState:
                 break;
             case GameManager.GameState.MissionState:
-                // In a mission every hit type, cash included, is reported as an enemy hit and _int
+                // In a mission every hit type, cash included, is reported as an enemy hit and _value
                 // is ignored.
                 GameManager.instance.missionArray[GameManager.instance.currentMission].GetComponent<Mission>().EnemyHitsController();
                 break;

@@ -94,9 +94,9 @@ public class SettingsManager : Singleton<SettingsManager>
 
     }
 
-    public void SetSensitivity(int _int)
+    public void SetSensitivity(int _sensitivity)
     {
-        RCC_Settings.instance.UIButtonSensitivity = _int;
+        RCC_Settings.instance.UIButtonSensitivity = _sensitivity;
     }
 
     public void ChangeControls()

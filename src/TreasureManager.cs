@@ -59,10 +59,10 @@ Transform[] SpecialTresurePositions;
             if (!PlayerPrefsManager.GetTreasureBeenHit(i))
             {
                 int randomNumb = Random.Range(0, Treasure.Length);
-                GameObject temp = LeanPool.Spawn(Treasure[randomNumb], SpawnPoints[i].position, SpawnPoints[i].rotation);
+                GameObject treasure = LeanPool.Spawn(Treasure[randomNumb], SpawnPoints[i].position, SpawnPoints[i].rotation);
 
-                CurrentTreasure.Add(temp);
-                temp.transform.SetParent(SpawnPoints[i]);
+                CurrentTreasure.Add(treasure);
+                treasure.transform.SetParent(SpawnPoints[i]);
             }
         }
     }
@@ -73,9 +73,9 @@ Transform[] SpecialTresurePositions;
             if (!PlayerPrefsManager.GetSpecialTreasureBeenHit(i))
             {
                 // Every special point uses the first special prefab.
-                GameObject temp = LeanPool.Spawn(SpecialTreasure[0], SpecialTresurePositions[i].position, SpecialTresurePositions[i].rotation);
-                CurrentSPTreasure.Add(temp);
-                temp.transform.SetParent(SpecialTresurePositions[i]);
+                GameObject treasure = LeanPool.Spawn(SpecialTreasure[0], SpecialTresurePositions[i].position, SpecialTresurePositions[i].rotation);
+                CurrentSPTreasure.Add(treasure);
+                treasure.transform.SetParent(SpecialTresurePositions[i]);
             }
         }
     }
