@@ -4,7 +4,7 @@ using State = GameManager.GameState;
 using MState = Mission.MissionState;
 
 /// <summary>
-/// Job 9, the mission rules, played through the example's seven missions as a player drives them:
+/// The mission rules, played through the example's seven missions as a player drives them:
 /// M0 reach (cutscene, 60 s limit), M1 stay 3 s (3 hits fail), M2 get 50 m from the AI car (60 s),
 /// M3 stay 10 s (over 150 fails), M4 smash 3 crates (90 s), M5 reach 100 (40 s, a hit fails),
 /// M6 checkpoints then stay 2 s (over 300 m fails).
@@ -61,7 +61,7 @@ public class MissionRuleTests : GameTest
         Assert.Equal(MState.DuringMission, M(0).CurrentMissionState);
         Assert.Same(GameObject.Find("Destination(Clone)").transform, Game.DestinationLookAtObject.Target);
 
-        // Mend: the clock keeps real time. 20 s gone: 40 left passes 0, 15 and 30 but not 45, so two stars.
+        // The clock keeps real time. 20 s gone: 40 left passes 0, 15 and 30 but not 45, so two stars.
         Do("wait 20", "enter Destination(Clone)");
         Assert.Equal(MState.MissionWaitToEnd, M(0).CurrentMissionState);
         Assert.True(Game._2StarsCanvas.activeSelf);
@@ -142,7 +142,7 @@ public class MissionRuleTests : GameTest
         Do("drive 0", "send GameManager GamePlayStateMethod 11", "wait 0.1");
 
         // M4: its yard replaces free roam; the third crate succeeds. With the default three
-        // thresholds (mend) it passes all, so two stars.
+        // thresholds it passes all, so two stars.
         M(4).StarsAwardingNumbers = new int[3];
         Play(4);
         Assert.Null(GameObject.Find("FreeRoamEnvironment"));
@@ -194,7 +194,7 @@ public class MissionRuleTests : GameTest
         Assert.Equal(0, PlayerPrefsManager.GetCash());
     }
 
-    // Mend: RestartMission cancels the mission's Invokes, so the restarted clock runs at one speed.
+    // RestartMission cancels the mission's Invokes, so the restarted clock runs at one speed.
     [Fact]
     public void Restart_FromPauseAndBothEndPanels_StartsAFreshClockRunningAtOneSpeed()
     {
@@ -239,7 +239,7 @@ public class MissionRuleTests : GameTest
         Assert.False(Game.MissionStatementCanvas.activeSelf);
         Assert.Null(GameObject.Find("Destination(Clone)"));
 
-        // Mends: abort in the start sequence closes its panel, and the mission never begins.
+        // Abort in the start sequence closes its panel, and the mission never begins.
         Do("enter M1", "send GameManager GamePlayStateMethod 6", "wait 2", "send GameManager GamePlayStateMethod 0", "send GameManager PauseStateMethod 2", "wait 8");
         Assert.Equal(State.FreeRoamState, Game.CurrentState);
         Assert.False(Game.MissionStartSequenceCanvas.activeSelf);
@@ -248,7 +248,7 @@ public class MissionRuleTests : GameTest
         Assert.Equal(0, PlayerPrefsManager.GetStarsForLevel(1) + PlayerPrefsManager.GetCash());
 
         Play(1);
-        // Mend: resuming repairs nothing (the car controller clears its flag once repaired).
+        // Resuming repairs nothing (the car controller clears its flag once repaired).
         var controller = Host.Player().GetComponent<RCC_CarControllerV3>();
         controller.repairNow = false;
         Do("send GameManager GamePlayStateMethod 0", "wait 5");

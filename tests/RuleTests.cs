@@ -60,7 +60,7 @@ public class RuleTests : GameTest
         Assert.Equal(1, Cash);
     }
 
-    // Mend: Play switches to the selected car before free roam readies it.
+    // Play switches to the selected car before free roam readies it.
     [Fact]
     public void GaragePlay_AfterBrowsingToALockedCar_DrivesTheSelectedCar()
     {
@@ -136,7 +136,7 @@ public class RuleTests : GameTest
         Assert.Equal(new[] { 3, 5, 7, 1 }, seen.Select(s => (int)s).ToArray());
     }
 
-    // Mend: ChangeGraphics saves the level, so presses step 3, 2, 1, 0 and wrap to 3.
+    // ChangeGraphics saves the level, so presses step 3, 2, 1, 0 and wrap to 3.
     [Fact]
     public void Settings_GraphicsStepsDownWrapsAndSwapsShadersTerrainAndClip()
     {
@@ -200,7 +200,7 @@ public class RuleTests : GameTest
         Assert.Equal(0.5f, Car.currentFuelAmount);
     }
 
-    // Mend: a skipped ad's reward is not granted by the next ad.
+    // A skipped ad's reward is not granted by the next ad.
     [Fact]
     public void Fuel_EmptyTankEntersRefuelOnlyInFreeRoam_TheAdFillsIt()
     {
@@ -224,7 +224,7 @@ public class RuleTests : GameTest
         Assert.Equal(500, Cash);
     }
 
-    // Mends: the repair ad (FullRepairSuccess) repairs and returns to free roam; the damage state
+    // The repair ad (FullRepairSuccess) repairs and returns to free roam; the damage state
     // hides the damage-done button, which the pending showButton opened after the early exit.
     [Fact]
     public void Damage_RepairAdInDamageStateReturnsToFreeRoam_TheNextDamageStateHidesTheButton()
@@ -255,7 +255,7 @@ public class RuleTests : GameTest
         Assert.Equal(5, Hits.damageCount);
     }
 
-    // Mend: a traffic hit takes the penalty off.
+    // A traffic hit takes the penalty off.
     [Fact]
     public void TrafficCone_TakesThePenaltyOffOnce()
     {
@@ -269,11 +269,11 @@ public class RuleTests : GameTest
 
     #region Treasure
 
-    // Mends: flags keyed by spawn point; the Treasure pickup pays its CashPrize.
+    // Flags keyed by spawn point; the Treasure pickup pays its CashPrize.
     [Fact]
     public void Treasure_TakenPointsStayEmptyAfterRelaunch_PrizesPaidOnce_FarTreasureHidden()
     {
-        Random.InitState(3); // points 0: treasure, 1 and 2: repair boxes, the last prefab (mend)
+        Random.InitState(3); // points 0: treasure, 1 and 2: repair boxes, the last prefab
         FreeRoam();
         GameObject t0 = Point("TreasurePoints0").GetChild(0).gameObject, t2 = Point("TreasurePoints2").GetChild(0).gameObject;
         Assert.NotNull(t0.GetComponent<ObjectHitController>());

@@ -7,8 +7,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One short test a job of shared/JOBS.md, through the example's scenes.</summary>
-public class JobTests : GameTest
+/// <summary>One short test for each thing the game does, through the example's scenes.</summary>
+public class GameplayTests : GameTest
 {
     static GameManager.GameState State { get { return Game.CurrentState; } }
 
@@ -38,7 +38,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job2_MenuButtonsOpenTheirScreensAndAddresses()
+    public void MenuButtonsOpenTheirScreensAndAddresses()
     {
         StartGame();
         Do("send GameManager BSMethod 4", "send GameManager BSMethod 5");
@@ -57,7 +57,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job3_GarageShowsTheNextCarAndBuysItThenPlaysIt()
+    public void GarageShowsTheNextCarAndBuysItThenPlaysIt()
     {
         PlayerPrefsManager.ChangeCash(6000);
         StartGame();
@@ -76,7 +76,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job4_TestDriveChargesCountsDownAndTimesOut()
+    public void TestDriveChargesCountsDownAndTimesOut()
     {
         PlayerPrefsManager.ChangeCash(1000);
         StartGame();
@@ -96,11 +96,11 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job5_DrivingCountsDistanceBurnsFuelAndAnEmptyTankRefuels()
+    public void DrivingCountsDistanceBurnsFuelAndAnEmptyTankRefuels()
     {
         FreeRoam();
         Do("drive 90", "wait 3", "key R");
-        // Mend: the R key wipes no saved progress outside the editor.
+        // The R key wipes no saved progress outside the editor.
         Assert.True(PlayerPrefsManager.GetDistanceTravelled() > 0);
         Assert.InRange(Game.fuelAmountNeedle.fillAmount, 0.01f, 0.49f);
         Do("wait 11");
@@ -116,7 +116,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job6_StoreGivesAdCoinsGrantsNoUnpaidPurchaseAndGoesBack()
+    public void StoreGivesAdCoinsGrantsNoUnpaidPurchaseAndGoesBack()
     {
         StartGame();
         Do("send GameManager BSMethod 2", "send GameManager StoreStateMethod 2", "wait 0.1");
@@ -130,7 +130,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job7_SettingsChangeControlsGraphicsSensitivityAndSound()
+    public void SettingsChangeControlsGraphicsSensitivityAndSound()
     {
         StartGame();
         Assert.Equal("English", Game.languageChanger.languageText.text);
@@ -150,7 +150,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job8_MissionStatementAcceptRunSucceedAndSaveTheReward()
+    public void MissionStatementAcceptRunSucceedAndSaveTheReward()
     {
         FreeRoam();
         Do("enter M5");
@@ -172,7 +172,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job9_ThreeHitsFailTheDamageMissionAtItsEndPoint()
+    public void ThreeHitsFailTheDamageMissionAtItsEndPoint()
     {
         FreeRoam();
         Do("enter M1", "send GameManager GamePlayStateMethod 6", "wait 7.1", "crash EnemyCar");
@@ -184,7 +184,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job10_PickupsPayTreasureIsSavedAndABombDamagesTheCar()
+    public void PickupsPayTreasureIsSavedAndABombDamagesTheCar()
     {
         FreeRoam();
         Do("enter CashPickup");
@@ -203,7 +203,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job11_TrafficZoneSpawnsPooledCarsThatHonkAndReturnThem()
+    public void TrafficZoneSpawnsPooledCarsThatHonkAndReturnThem()
     {
         FreeRoam();
         Do("move 0 0 400", "enter TrafficZoneNorth", "wait 0.1");
@@ -219,10 +219,10 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job12_ArrowPointsAtTheCheckpointWhichMovesTargetAndResetPoint()
+    public void ArrowPointsAtTheCheckpointWhichMovesTargetAndResetPoint()
     {
         FreeRoam();
-        // Mend: the last gate of a route stays the target and becomes the reset point.
+        // The last gate of a route stays the target and becomes the reset point.
         Do("enter CheckpointFlag", "enter Gate1");
         Assert.Equal("Gate1", Game.DestinationLookAtObject.Target.name);
         Assert.Equal("Gate1", Game.CurrentResetPoint.name);
@@ -242,7 +242,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job13_CamerasShakeAtStartOrbitInTheGarageAndFollowAfterTheDelay()
+    public void CamerasShakeAtStartOrbitInTheGarageAndFollowAfterTheDelay()
     {
         Do("send LoadingScreen StartGame", "wait 1.5");
         var main = GameObject.Find("MainCamera");
@@ -263,7 +263,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job14_MusicPlaysAndClicksFollowTheSoundFlag()
+    public void MusicPlaysAndClicksFollowTheSoundFlag()
     {
         StartGame();
         var sound = SoundManager.instance;
@@ -283,7 +283,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job15_PaintGivesARandomColourOrTheNextTexture()
+    public void PaintGivesARandomColourOrTheNextTexture()
     {
         StartGame();
         Do("send GameManager BSMethod 1", "send PaintButton PaintChanger");
@@ -297,7 +297,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job16_IndicatorsPlayAndRewindAndNeedlesTurn()
+    public void IndicatorsPlayAndRewindAndNeedlesTurn()
     {
         FreeRoam();
         Do("send Hatchback LeftIndicator true");
@@ -311,7 +311,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job17_PushSetUpInterstitialsUnlessPremiumAndRewardedAds()
+    public void PushSetUpInterstitialsUnlessPremiumAndRewardedAds()
     {
         OneSignal.setUp = null;
         Launch();
@@ -329,7 +329,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job18_SpawnEventMovesDecorChaseCarStartsAndExtrasAreRemoved()
+    public void SpawnEventMovesDecorChaseCarStartsAndExtrasAreRemoved()
     {
         StartGame();
         var windmill = Find<DOTweenAnimation>("Windmill");
@@ -342,7 +342,7 @@ public class JobTests : GameTest
         Assert.Equal(Game.vehicleArray[0].transform, chaser.targetChase);
         Do("send Windmill EventCaller false");
         Assert.True(Find<DOTweenPath>("Balloon").backwards);
-        // Mend: destroyed decor leaves the events.
+        // Destroyed decor leaves the events.
         Object.Destroy(GameObject.Find("Balloon"));
         Object.Destroy(GameObject.Find("Windmill"));
         Do("wait 0.1");
@@ -357,7 +357,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job19_SmallScenesChangeCountDownAndUnload()
+    public void SmallScenesChangeCountDownAndUnload()
     {
         Engine.RegisterScene(5, () =>
         {
@@ -380,7 +380,7 @@ public class JobTests : GameTest
         Assert.InRange(images[0].fillAmount, 0.4f, 0.6f);
         Do("wait 2");
         Assert.Equal(new[] { 0f, 0f, 1f }, images.Select(i => i.fillAmount).ToArray());
-        // Mend: scene 6's objects are kept in the loader's scene 7.
+        // Scene 6's objects are kept in the loader's scene 7.
         SceneManager.LoadScene(7, LoadSceneMode.Additive);
         Assert.Equal(1, SceneManager.sceneCount);
         Assert.Equal(7, SceneManager.GetActiveScene().buildIndex);
